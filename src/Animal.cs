@@ -802,13 +802,12 @@ public class Animal : MonoBehaviour
 		}
 		
 		
-		// The icon checks use the modified points but compare food + points, not happiness +
-		// points, in the second branch.
+		// The icon checks use the modified points.
 		if(happiness <= 30 && food > 30 && happiness + points > 30)
 		{
 			_animalIcon.DisplayMoodIcon(-1);
 		}
-		else if(food + points <= 30 && happiness <= 30)
+		else if(happiness + points <= 30 && happiness <= 30)
 		{
 			if(happiness == Mathf.Min(food,happiness))
 			{
@@ -1097,11 +1096,10 @@ public class Animal : MonoBehaviour
 		for(int i = 0; i < AnimalManager.Instance.animals.Count; i++)
 		{
 			Animal animal = AnimalManager.Instance.animals[i];
-			// The Vaccinated check looks at this carrier, not at the target animal. A Special
-			// animal is never chosen.
+			// A vaccinated target is protected. A Special animal is never chosen.
 			if(otherSpecies || (!otherSpecies && animal.type == type))
 			{
-				if(Vaccinated == false)
+				if(animal.Vaccinated == false)
 				{
 					float distance = Vector3.Distance(transform.position, animal.transform.position);
 					if(animal != this && distance < closestDistance && !animal.IsSpecial)

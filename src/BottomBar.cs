@@ -546,11 +546,11 @@ public class BottomBar : MonoBehaviour
             if (GameManager.Instance.IsPaused == false || isTutorialIntro)
             {
                 Texture[] iconsTextures = _iconsTextures[buttonDisappearing];
-                nbiconNotDisplayed = 0;
                 if (iconsTextures.Length > 1)
                 {
                     for (int j = 1; j < iconsTextures.Length; j++)
                     {
+                        nbiconNotDisplayed = 0;
                         Rect rectIcon = new Rect(FirstButtonX + ButtonHorizontalSpace * buttonDisappearing + _guiRatioHeight * (1f - _disappearButtonScale) * 0.5f,
                                         FirstButtonY - ButtonVerticalSpace * j + _guiRatioHeight * (1f - _disappearButtonScale) * 0.5f, _guiRatioHeight * _disappearButtonScale, _guiRatioHeight * _disappearButtonScale);
 
@@ -588,7 +588,7 @@ public class BottomBar : MonoBehaviour
                                     FirstButtonY - ButtonVerticalSpace * (j - nbiconNotDisplayed) * ratioHeight + _guiRatioHeight * (1f - _disappearButtonScale) * 0.5f * ratioHeight,
                                                 _guiRatioHeight * _disappearButtonScale * ratioHeight, _guiRatioHeight * _disappearButtonScale * ratioHeight);
                         }
-                        else if (buttonDisappearing == 1)
+                        else if (buttonDisappearing == 2)
                         {
                             for (int i = Datas.numberFoods; i < GameManager.Instance.CurrentPlayer.Inventory.Consumables.Count; i++)
                                 NumberConsumable.Add(GameManager.Instance.CurrentPlayer.Inventory.Consumables[i]);
@@ -615,7 +615,7 @@ public class BottomBar : MonoBehaviour
                                                         _guiRatioHeight * _disappearButtonScale, _guiRatioHeight * _disappearButtonScale);
 
                         }
-                        else if (buttonDisappearing == 2)
+                        else if (buttonDisappearing == 1)
                         {
                         }
 

@@ -115,7 +115,7 @@ public class ProductionIcon : MonoBehaviour {
 
 
 					if(_iconProdList[i].time < 3)
-						GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.g, _iconProdList[i].time/3);
+						GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, _iconProdList[i].time/3);
 				}
 
 				

@@ -206,7 +206,11 @@ public class ProfilesMenu : BaseMenu
 				GameManager.Instance.LastPlayer = string.Empty;
 			}
 			SaveManager.Instance.deleteOnDevice(sav);
-			GameManager.Instance.Player.Remove(sav);
+			// The three profile lists run in parallel: remove the same index from each.
+			int index = GameManager.Instance.Player.IndexOf(sav);
+			GameManager.Instance.Player.RemoveAt(index);
+			GameManager.Instance.PlayerAccountType.RemoveAt(index);
+			GameManager.Instance.PlayerPassword.RemoveAt(index);
 			// Persist the shortened list and the new LastPlayer.
 			SaveManager.Instance.Save();
 		}

@@ -738,8 +738,8 @@ public class TutorialWindow : MonoBehaviour {
             }
         }
         //MORALE TOO LOW
-        else if (tutoToCheck.textToDisplay == Datas.SpecialExpressionMessage[4] + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[1])
-            || tutoToCheck.textToDisplay == Datas.SpecialExpressionMessage[3] + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[1]))
+        else if (tutoToCheck.textToDisplay == LocalizationManager.Instance.GetString(Datas.SpecialExpressionMessage[4]) + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[1])
+            || tutoToCheck.textToDisplay == LocalizationManager.Instance.GetString(Datas.SpecialExpressionMessage[3]) + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[1]))
         {
             bool enableDisplay = false;
             for (int i = 0; i < AnimalManager.Instance.animals.Count; i++)
@@ -755,8 +755,8 @@ public class TutorialWindow : MonoBehaviour {
             }
         }
         //FOOD TOO LOW
-        else if (tutoToCheck.textToDisplay == Datas.SpecialExpressionMessage[4] + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[0])
-            || tutoToCheck.textToDisplay == Datas.SpecialExpressionMessage[3] + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[0]))
+        else if (tutoToCheck.textToDisplay == LocalizationManager.Instance.GetString(Datas.SpecialExpressionMessage[4]) + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[0])
+            || tutoToCheck.textToDisplay == LocalizationManager.Instance.GetString(Datas.SpecialExpressionMessage[3]) + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[0]))
         {
             bool enableDisplay = false;
             for (int i = 0; i < AnimalManager.Instance.animals.Count; i++)
@@ -772,8 +772,8 @@ public class TutorialWindow : MonoBehaviour {
             }
         }
         //CLEAN TOO LOW
-        else if (tutoToCheck.textToDisplay == Datas.SpecialExpressionMessage[4] + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[14])
-            || tutoToCheck.textToDisplay == Datas.SpecialExpressionMessage[3] + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[14]))
+        else if (tutoToCheck.textToDisplay == LocalizationManager.Instance.GetString(Datas.SpecialExpressionMessage[4]) + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[14])
+            || tutoToCheck.textToDisplay == LocalizationManager.Instance.GetString(Datas.SpecialExpressionMessage[3]) + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[14]))
         {
             bool enableDisplay = false;
             for (int i = 0; i < AnimalManager.Instance.animals.Count; i++)
