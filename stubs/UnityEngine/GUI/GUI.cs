@@ -1,0 +1,139 @@
+// Stand-in for part of the Unity engine: GUI (immediate-mode controls) and GUIUtility.
+using System;
+
+namespace UnityEngine
+{
+	public static class GUI
+	{
+		public static GUISkin skin
+		{
+			get { return GUIDispatch.skin != null ? GUIDispatch.skin : GUIDispatch.Builtin; }
+			set { GUIDispatch.skin = value; }
+		}
+		public static Color color { get { return GUIDispatch.color; } set { GUIDispatch.color = value; } }
+		public static bool enabled { get { return GUIDispatch.enabled; } set { GUIDispatch.enabled = value; } }
+		public static int depth { get { return GUIDispatch.depth; } set { GUIDispatch.depth = value; } }
+		public static Matrix4x4 matrix { get { return GUIDispatch.matrix; } set { GUIDispatch.SetMatrix(value); } }
+
+		public static void BeginGroup(Rect position) { GUIDispatch.PushClip(position, Vector2.zero); }
+		public static void EndGroup() { GUIDispatch.PopClip(); }
+
+		public static void Label(Rect position, string text) { Label(position, text, skin.label); }
+		public static void Label(Rect position, string text, GUIStyle style) { GUIDispatch.Record("Label", position, style, text, null); }
+		internal static void Label(Rect position, Texture image, GUIStyle style) { GUIDispatch.Record("Label", position, style, null, image); }
+
+		public static void DrawTexture(Rect position, Texture image)
+		{
+			if (Event.current.type != EventType.Repaint) return;
+			if (image == null) Console.Error.WriteLine("null texture passed to GUI.DrawTexture");
+			else GUIDispatch.Record("Texture", position, null, null, image);
+		}
+
+		public static bool Button(Rect position, string text) { return Button(position, text, skin.button); }
+		public static bool Button(Rect position, string text, GUIStyle style) { return DoButton(position, text, null, style, false); }
+		public static bool Button(Rect position, Texture image) { return Button(position, image, skin.button); }
+		public static bool Button(Rect position, Texture image, GUIStyle style) { return DoButton(position, null, image, style, false); }
+
+		/// <summary>True while pressed and held over it (each Repaint), and on the release over it.</summary>
+		public static bool RepeatButton(Rect position, string text, GUIStyle style) { return DoButton(position, text, null, style, true); }
+
+		// Pressed on it, then released on it: the press makes it the hot control, both events are used.
+		static bool DoButton(Rect r, string text, Texture image, GUIStyle style, bool repeat)
+		{
+			long id = GUIDispatch.NextId();
+			switch (GUIDispatch.TypeFor(id))
+			{
+				case EventType.MouseDown:
+					if (GUIDispatch.Hit(r)) { GUIDispatch.hot = id; Event.current.Use(); }
+					break;
+				case EventType.MouseUp:
+					if (GUIDispatch.hot == id) { GUIDispatch.hot = 0; Event.current.Use(); return GUIDispatch.Hit(r); }
+					break;
+				case EventType.Repaint:
+					GUIDispatch.Record(repeat ? "RepeatButton" : "Button", r, style, text, image);
+					return repeat && GUIDispatch.hot == id && GUIDispatch.Hit(r);
+			}
+			return false;
+		}
+
+		public static bool Toggle(Rect position, bool value, string text, GUIStyle style)
+		{
+			long id = GUIDispatch.NextId();
+			switch (GUIDispatch.TypeFor(id))
+			{
+				case EventType.MouseDown:
+					if (GUIDispatch.Hit(position)) { GUIDispatch.hot = id; Event.current.Use(); }
+					break;
+				case EventType.MouseUp:
+					if (GUIDispatch.hot == id) { GUIDispatch.hot = 0; Event.current.Use(); if (GUIDispatch.Hit(position)) value = !value; }
+					break;
+				case EventType.Repaint:
+					GUIDispatch.Record("Toggle", position, style, text, null);
+					break;
+			}
+			return value;
+		}
+
+		/// <summary>A press on the slider moves the thumb's centre to the mouse, and it follows the drag.</summary>
+		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb)
+		{
+			long id = GUIDispatch.NextId();
+			EventType t = GUIDispatch.TypeFor(id);
+			if ((t == EventType.MouseDown && GUIDispatch.Hit(position)) || (t == EventType.MouseDrag && GUIDispatch.hot == id))
+			{
+				GUIDispatch.hot = id;
+				float tw = thumb.fixedWidth > 0f ? thumb.fixedWidth : position.height;
+				float f = position.width > tw ? Mathf.Clamp01((Event.current.mousePosition.x - position.x - tw / 2f) / (position.width - tw)) : 0f;
+				value = leftValue + f * (rightValue - leftValue);
+				Event.current.Use();
+			}
+			else if (t == EventType.MouseUp && GUIDispatch.hot == id) { GUIDispatch.hot = 0; Event.current.Use(); }
+			else if (t == EventType.Repaint) GUIDispatch.Record("Slider", position, slider, null, null);
+			return value;
+		}
+
+		public static string TextField(Rect position, string text) { return TextField(position, text, -1, skin.textField); }
+
+		/// <summary>A click (or FocusControl) gives it the keyboard; it then takes typed characters, Backspace deletes.</summary>
+		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)
+		{
+			long id = GUIDispatch.NextId();
+			Event e = Event.current;
+			text = text ?? "";
+			switch (GUIDispatch.TypeFor(id))
+			{
+				case EventType.MouseDown:
+					if (GUIDispatch.Hit(position)) { GUIDispatch.hot = GUIDispatch.keyboard = id; e.Use(); }
+					break;
+				case EventType.MouseUp:
+					if (GUIDispatch.hot == id) { GUIDispatch.hot = 0; e.Use(); }
+					break;
+				case EventType.KeyDown:
+					if (GUIDispatch.keyboard != id) break;
+					if (e.keyCode == KeyCode.Backspace) { if (text.Length > 0) text = text.Substring(0, text.Length - 1); e.Use(); }
+					else if (e.character >= ' ' && e.character != (char)127) { text += e.character; e.Use(); }
+					break;
+				case EventType.Repaint:
+					GUIDispatch.Record("TextField", position, style, text, null);
+					break;
+			}
+			return maxLength >= 0 && text.Length > maxLength ? text.Substring(0, maxLength) : text;
+		}
+
+		public static void SetNextControlName(string name) { GUIDispatch.SetNextName(name); }
+		public static void FocusControl(string name) { GUIDispatch.Focus(name); }
+	}
+
+	public static class GUIUtility
+	{
+		public static void RotateAroundPivot(float angle, Vector2 pivotPoint) { AroundPivot(pivotPoint, Quaternion.Euler(0f, 0f, angle), Vector3.one); }
+		public static void ScaleAroundPivot(Vector2 scale, Vector2 pivotPoint) { AroundPivot(pivotPoint, Quaternion.identity, new Vector3(scale.x, scale.y, 1f)); }
+
+		// As Unity: the pivot is taken out of the groups, and the change is applied before the current matrix.
+		static void AroundPivot(Vector2 pivot, Quaternion q, Vector3 s)
+		{
+			Vector3 p = GUIDispatch.Unclip(pivot);
+			GUI.matrix = Matrix4x4.TRS(p, q, s) * Matrix4x4.TRS(-p, Quaternion.identity, Vector3.one) * GUI.matrix;
+		}
+	}
+}
