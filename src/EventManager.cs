@@ -887,7 +887,7 @@ public class EventManager
 
                         for (int i = 0; i < AnimalManager.Instance.animals.Count; ++i)
                         {
-                            if (AnimalManager.Instance.animals[i].type == Animal.Type.Parasauro || AnimalManager.Instance.animals[i].type == Animal.Type.Thericianisis)
+                            if (AnimalManager.Instance.animals[i].type == Animal.Type.Parasauro || AnimalManager.Instance.animals[i].type == Animal.Type.Compso)
                             {
                                 AnimalManager.Instance.animals[i].HoursBeforeUpgrade = 0;
                             }

@@ -12,6 +12,8 @@ public class FairMenu : BaseMenuIngame
 	private Texture _itemDescriptionBox;
 	private Texture _tabBackRight;
 	private Texture _tabBackLeft;
+	private GUISkin commonSkin { get { return _skin; } set { _skin = value; } }
+	private Texture _tabBackground { get { return _backgroundTexture; } }
 	
 	/// <summary>
 	/// Set from outside to jump the carousel to a given start index. Update consumes it once and
@@ -430,7 +432,7 @@ public class FairMenu : BaseMenuIngame
 
 								// Sick animals cannot be sold. Their disease icon is shown
 								// instead.
-								if(AnimalManager.Instance.animals[animalTypeNumber].sickness == Datas.Disease.None)
+								if(AnimalManager.Instance.animals[animalTypeNumber].sickness == Animal.Sickness.Healthy)
 								{
 									if(GUI.Button(new Rect(subBackgroundWidth*0.15f,subBackgroundHeight*0.9f,subBackgroundWidth*0.7f, height*0.1f),LocalizationManager.Instance.GetString(LocalizationID.LANG_SELL),_HayLongButton))
 									{
@@ -455,7 +457,7 @@ public class FairMenu : BaseMenuIngame
 								else
 								{
 									// The texture index is the disease enum value minus one. This
-									// branch is reached only when the sickness is not None.
+									// branch is reached only when the sickness is not Healthy.
 									GUI.DrawTexture(new Rect(subBackgroundWidth*0.08f, subBackgroundHeight*0.08f, subBackgroundWidth*0.3f, subBackgroundWidth*0.3f),_ingameAssets.DiseaseTextures[((int)AnimalManager.Instance.animals[animalTypeNumber].sickness)-1]);
 									GUI.Label(new Rect(subBackgroundWidth*0.15f,subBackgroundHeight*0.9f,subBackgroundWidth*0.7f, height*0.1f),
 											LocalizationManager.Instance.GetString(LocalizationID.LANG_SELL),

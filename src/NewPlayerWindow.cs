@@ -238,9 +238,9 @@ public class NewPlayerWindow : MonoBehaviour
 		{
 			// An empty name opens an error dialog and leaves the window open.
 			if (name == string.Empty)
-				MenuManager.Instance.OpenDialog(LocalizationManager.Instance.GetString(LocalizationID.LANG_POPUP_BADNAME));
+				MenuManager.Instance.OpenDialog(LocalizationManager.Instance.GetString(LocalizationID.LANG_POPUP_BADNAME), false, false, false);
 			else if (accountType == 0 && GameManager.Instance.Player.Exists(e => e == name) == true)
-				MenuManager.Instance.OpenDialog(LocalizationManager.Instance.GetString(LocalizationID.LANG_POPUP_EXISTNAME));
+				MenuManager.Instance.OpenDialog(LocalizationManager.Instance.GetString(LocalizationID.LANG_POPUP_EXISTNAME), false, false, false);
 			else
 			{
 				// The profile is saved right away and becomes the last player before the menu

@@ -12,6 +12,8 @@ public class ShopMenu : BaseMenuIngame
 	private Texture _itemDescriptionBox;
 	private Texture _tabBackRight;
 	private Texture _tabBackLeft;
+	private GUISkin skin { get { return _skin; } set { _skin = value; } }
+	private Texture background { get { return _backgroundTexture; } }
 
 	/// <summary>
 	/// A building index to show first on opening. Start sets it back to -1 once it has moved the

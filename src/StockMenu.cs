@@ -11,6 +11,8 @@ public class StockMenu : BaseMenuIngame
 	Texture _tabBackRight;
 	Texture _tabBackLeft;
 	Texture _tabBackCenter;
+	GUISkin ev { get { return _skin; } set { _skin = value; } }
+	Texture eu { get { return _backgroundTexture; } }
 	
 	List<LocalizationID> FoodsNamesTotal = new List<LocalizationID>();	
 	List<LocalizationID> FoodsDescTotal = new List<LocalizationID>();

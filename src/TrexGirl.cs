@@ -38,7 +38,7 @@ public class TrexGirl : Animal
 			{
 				AnimalManager.Instance.addAnimal(Animal.Type.Trex,string.Empty,1,1);
 				
-				MessageWindow msg = MenuManager.Instance.OpenDialog (LocalizationManager.Instance.GetString(LocalizationID.LANG_BONUS_BABY), false);
+				MessageWindow msg = MenuManager.Instance.OpenDialog (LocalizationManager.Instance.GetString(LocalizationID.LANG_BONUS_BABY), false, false);
 				msg.YesNoButtonClicked += GameManager.Instance.onConfirmation;
 			}
 		}

@@ -1,0 +1,134 @@
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static readonly int Seasons = Enum.GetNames(typeof(Datas.Seasons)).Length;
+	const int BuildingCount = 18; // Inventory.Buildings has one slot per Datas.Buildings value
+
+	/// <summary>The farm: the player and its bars, the camera, the ground, the building spots.</summary>
+	static void BuildFarm()
+	{
+		GameObject playerObject = new GameObject("Player");
+		Player player = playerObject.AddComponent<Player>();
+		player.Inventory = playerObject.AddComponent<Inventory>();
+		player.BottomBar = playerObject.AddComponent<BottomBar>();
+		player.TopBar = playerObject.AddComponent<TopBar>();
+		player.AnimalSwitcher = playerObject.AddComponent<AnimalSwitcher>();
+		player.ProdIcon = playerObject.AddComponent<ProductionIcon>();
+		player.IngameAssets = playerObject.AddComponent<IngameAssets>();
+		FillIngameAssets(player.IngameAssets);
+
+		// The Music component's own source is the music one, as OptionsMenu sets "Music"'s volume.
+		GameObject musicObject = new GameObject("Music");
+		Music music = musicObject.AddComponent<Music>();
+		music.MusicBackSource = musicObject.AddComponent<AudioSource>();
+		music.AmbianceDaySource = musicObject.AddComponent<AudioSource>();
+		music.AmbianceNightSource = musicObject.AddComponent<AudioSource>();
+		music.OneShot = musicObject.AddComponent<AudioSource>();
+		music.TutorialSource = musicObject.AddComponent<AudioSource>();
+		music.OtherEventSource = musicObject.AddComponent<AudioSource>();
+		music.ExternalSource = musicObject.AddComponent<AudioSource>();
+		music.MusicBackground = Art.Clip("MusicBackground", 120f);
+		music.AmbiancesDay = Art.Clips("AmbianceDay", 3, 20f);     // [0] the loop, then one-shots
+		music.AmbiancesNight = Art.Clips("AmbianceNight", 3, 20f);
+		music.Sunrise = Art.Clip("Sunrise", 5f);
+		music.TutorialSound = Art.Clips("Tutorial", 8);           // man 0-2, lady 3-5, typing 6-7
+		music.FXSound = new[] { Art.Clip("WashFloor"), Art.Clip("WashAnimal"), Art.Clip("Pop") };
+		music.FXSoundTwoDimension = new AudioClip[Enum.GetNames(typeof(Music.FxSoundTwoDimensions)).Length];
+		foreach (Music.FxSoundTwoDimensions sound in Enum.GetValues(typeof(Music.FxSoundTwoDimensions)))
+			music.FXSoundTwoDimension[(int)sound] = Art.Clip(sound.ToString());
+		music.VirguleMusic = Art.Clips("Virgule", 2, 30f);
+		player.MusicManager = music;
+
+		GameObject objectives = new GameObject("Objectives");
+		objectives.AddComponent<Objectives>();
+		objectives.AddComponent<ObjectivesBar>();
+		new GameObject("DemoScreen").AddComponent<DemoScreen>();
+		new GameObject("AdvertisingMenu").AddComponent<AdvertisingMenu>();
+		new GameObject("AnimalJauges").AddComponent<AnimalJauges>().IngameAssets = player.IngameAssets;
+		GameObject blaster = new GameObject("MusicBlaster");
+		MusicBlaster musicBlaster = blaster.AddComponent<MusicBlaster>();
+		musicBlaster.musicBlasterSource = blaster.AddComponent<AudioSource>();
+		musicBlaster.musicBlasterSource.clip = Art.Clip("MusicBlaster", 60f);
+
+		// The main camera orbits the farm; its animation is the start move over the farm.
+		GameObject cameraObject = new GameObject("Main Camera") { tag = "MainCamera" };
+		cameraObject.AddComponent<Camera>();
+		cameraObject.AddComponent<CameraController>();
+		Animation start = Art.Animation(cameraObject, 8f, "CameraStart");
+		start.clip = start["CameraStart"].clip;
+		// The tutorial characters stand in front of their own camera (the plan is active in the
+		// scene, where Player finds the Farmer; the tutorial hides and shows it).
+		GameObject tutoCamera = Art.Child(cameraObject, "TutoCamera");
+		player.TutoCamera = tutoCamera.AddComponent<Camera>();
+		player.TutoPlan = new GameObject("TutoPlan");
+		Art.Renderer<MeshRenderer>(player.TutoPlan);
+		Art.Animation(player.TutoPlan, 3f, "Fermier_idle", "Fermier_happy", "Fermier_neutral", "Fermier_sad",
+			"Fermiere_idle", "Fermiere_happy", "Fermiere_neutral", "Fermiere_sad");
+		player.TutoPlan.AddComponent<Farmer>();
+
+		// The scenery, tinted by the hour: the ground (layer 11, what drags and zooms hit), the
+		// buildings' parent and the clusters that buildings 1, 3, 4, 5, 6, 7, 9 and 14 replace.
+		GameObject farm = new GameObject("Farm");
+		farm.AddComponent<NightChanger>();
+		GameObject ground = Art.Child(farm, "Ground");
+		ground.layer = 11;
+		ground.transform.position = new Vector3(-1, -0.5f, 3.5f);
+		ground.AddComponent<BoxCollider>().size = new Vector3(60, 1, 60);
+		Art.Renderer<MeshRenderer>(ground);
+		Art.Child(farm, "BUILDINGS");
+		int[] clusters = { 1, 3, 4, 5, 6, 7, 9, 14 };
+		for (int i = 0; i < clusters.Length; i++)
+		{
+			GameObject cluster = Art.Child(farm, "Cluster_" + ((Datas.Buildings)clusters[i]).ToString());
+			cluster.transform.position = new Vector3(-12 + i * 3.5f, 0, 12);
+			Art.Renderer<MeshRenderer>(cluster);
+		}
+	}
+
+	static void FillIngameAssets(IngameAssets assets)
+	{
+		assets.animalPrefabs = new Animal[Enum.GetNames(typeof(Animal.Type)).Length];
+		foreach (Animal.Type type in Enum.GetValues(typeof(Animal.Type)))
+			assets.animalPrefabs[(int)type] = AnimalPrefab(type);
+		assets.buildingPrefabs = new GameObject[BuildingCount];
+		for (int i = 0; i < BuildingCount; i++)
+		{
+			assets.buildingPrefabs[i] = EngineHost.CreatePrefab("Building_" + ((Datas.Buildings)i).ToString());
+			assets.buildingPrefabs[i].AddComponent<Apparition>();
+			Art.Renderer<MeshRenderer>(Art.Child(assets.buildingPrefabs[i], "Model"));
+		}
+		// Animal effects by number: dirt, wash, clean, upgrade, water, arrival; then the farm's bonus.
+		string[] fx = { "FX_Dirt", "FX_Wash", "FX_Clean", "FX_Upgrade", "FX_Water", "FX_Arrival", "FX_Bonus" };
+		assets.FXRender = Array.ConvertAll(fx, name =>
+		{
+			GameObject prefab = EngineHost.CreatePrefab(name);
+			prefab.AddComponent<ParticleSystem>();
+			return prefab;
+		});
+		assets.objectOneSeasonOnlyPrefabs = new GameObject[0];
+
+		assets.TopBarSkin = Art.Skin("TopBarSkin", Art.Grobold);
+		assets.BottomBarSkin = Art.Skin("BottomBarSkin", Art.Grobold, "NumberPositive", "NumberNull", "Background", "EmptyIcon");
+		assets.ObjectiveSkin = Art.Skin("ObjectiveSkin", Art.Kronika, "AnimalSkin", "ConstructionSkin", "ProductionSkin");
+		assets.EventSkin = Art.Skin("EventSkin", Art.Time, Art.Timesbd, "title", Art.Time, "description");
+
+		assets.BottomBarBackground = new Texture[] { Art.Tex("BottomBarBackground", 1853, 313) };
+		assets.AnimalJaugesBack = Art.Tex("AnimalJaugesBack", 390, 167);
+		int animalTypes = assets.animalPrefabs.Length;
+		// Foods then bonus foods; medicines then the bonus medicine (the vaccine). Inventory holds 5
+		// bonus items and 5 productions.
+		int medicines = Enum.GetNames(typeof(Datas.Consumables)).Length - Datas.numberFoods;
+		Art.Fill(assets,
+			("TopBarJaugeEmpty", 1), ("TopBarJaugeFull", 1), ("TopBarIconBack", 1), ("ClockSeasonDeco", Seasons),
+			("EmptyIcon", 1), ("InactiveIcon", 1), ("PushedIcon", 1), ("HoverIcon", 1), ("IngameMenuBack", 1),
+			("Newspaper_pictures", 16), // events' photo numbers run 1..16
+			("FoodTextures", Datas.numberFoods + Datas.numberFoodsBonus),
+			("MedicineTextures", medicines + 5 - Datas.numberFoodsBonus),
+			("ProductionTextures", 5),
+			("DiseaseTextures", Enum.GetNames(typeof(Animal.Sickness)).Length - 1),
+			("BuildingTextures", BuildingCount),
+			("AnimalColorsTextures", animalTypes * Colors), ("AnimalMoodTextures", 2));
+	}
+}

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The game's scenes, built as the scene files held them: the objects, their components and the
+/// inspector values the scripts read. Missing art is blank (see Art).
+/// </summary>
+public static partial class Scenes
+{
+	/// <summary>The scene Unity loads at launch (build index 0; the code never names it).</summary>
+	public const string First = "Intro";
+
+	static readonly int Languages = Enum.GetNames(typeof(LocalizationManager.Language)).Length;
+
+	public static void Register()
+	{
+		EngineHost.RegisterScene(First, BuildIntro);
+		EngineHost.RegisterScene("Farm_intro", BuildMainMenu);
+		EngineHost.RegisterScene("Loading", BuildLoading);
+		EngineHost.RegisterScene("IntroBD", BuildIntroBD);
+		EngineHost.RegisterScene("Farm", BuildFarm);
+	}
+
+	/// <summary>Splash: the logos, the shared assets (kept across loads) and the SDK prefab.</summary>
+	static void BuildIntro()
+	{
+		Intro intro = new GameObject("Intro").AddComponent<Intro>();
+		intro.Logos = new Texture[] { Art.Tex("LogoPublisher", 1024, 768), Art.Tex("LogoStudio", 1280, 800) };
+		intro.WhiteTexture = Art.Tex("White");
+		intro.BlackTexture = Art.Tex("Black");
+		intro.SdkTallariaPrefab = EngineHost.CreatePrefab("SdkTallariaPrefab");
+		intro.SdkTallariaPrefab.AddComponent<TallariaSDKManager>();
+
+		// MenuAssets sits with CommonAssets, which keeps its object across loads: MenuManager looks
+		// MenuAssets up once and uses it in the farm too.
+		GameObject assets = new GameObject("CommonAssets");
+		CommonAssets common = assets.AddComponent<CommonAssets>();
+		common.Credits = Art.Tex("Credits", 512, 1536);
+		common.Facebook = Art.Tex("Facebook", 200, 67);
+		common.CommonMenuSkin = CommonMenuSkin();
+		common.CalibriFonts = new Font[0];
+		common.KronikaFont = Art.Font(Art.Kronika);
+		common.KronikaFonts = Art.Fonts(Art.Kronika);
+		common.GroboldFont = Art.Font(Art.Grobold);
+		common.GroboldFonts = Art.Fonts(Art.Grobold);
+		common.GroboldLargeFont = Art.Font(Art.GroboldLarge);
+		common.GroboldLargeFonts = Art.Fonts(Art.GroboldLarge);
+		common.Time = Art.Font(Art.Time);
+		common.Times = Art.Fonts(Art.Time);
+		common.Timesbd = Art.Font(Art.Timesbd);
+		common.Timesbds = Art.Fonts(Art.Timesbd);
+		// Button: normal, hover overlay, pressed.
+		Art.Fill(common, ("MessageWindowBackground", 1), ("Button", 3), ("UnlockGame", Languages));
+
+		MenuAssets menu = assets.AddComponent<MenuAssets>();
+		menu.MainMenuBackground = Art.Tex("MainMenuBackground", 1679, 878);
+		menu.LogoTexture = Art.Tex("LogoTexture", 1496, 1014);
+		// Flags and help screens are indexed by language.
+		Art.Fill(menu, ("OptionsLanguagesFlags", Languages), ("HelpScreen", Languages));
+	}
+
+	/// <summary>Every style the scripts look up in CommonAssets.CommonMenuSkin, in five families.</summary>
+	static GUISkin CommonMenuSkin()
+	{
+		List<string> items = new List<string> { Art.Grobold, "Didacticiel", "DidacticielClic", "NamePlayer", "BuyItButton" };
+		foreach (string season in Enum.GetNames(typeof(Datas.Seasons)))
+			items.AddRange(new[] { "HayButton" + season, "HayLongButton" + season, "HayLongButtonInactive" + season });
+		items.AddRange(new[] {
+			Art.GroboldLarge, "MainMenuButton", "MainMenuButtonInactive", "Titles",
+			Art.Kronika, "Facebook", "DescriptionLabel", "objectiveRedNumber", "LeftArrow", "RightArrow",
+			"LeftArrowInactive", "RightArrowInactive", "LoupeButton", "StopButton", "PlayButton", "ForwardButton",
+			Art.Time, "StatisticLabel", "StatisticLabelItalic", "StatisticLabelTable", "PayWall", "PayWallAlready",
+			Art.Timesbd, "PayWallTitle" });
+		return Art.Skin("CommonMenuSkin", Art.Kronika, items.ToArray());
+	}
+
+	/// <summary>Main menu, loaded additively over the splash at launch and through Loading later.</summary>
+	static void BuildMainMenu()
+	{
+		GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
+		camera.AddComponent<Camera>();
+		camera.transform.position = new Vector3(0, 3, -10);
+
+		new GameObject("MainMenu").AddComponent<MainMenu>();
+
+		GameObject musicIntro = new GameObject("MusicIntro");
+		AudioSource menuMusic = musicIntro.AddComponent<AudioSource>();
+		menuMusic.clip = Art.Clip("MusicIntro", 120f);
+		menuMusic.loop = true;
+
+		// OptionsMenu sets the volume of "Music" on OK, in the main menu too.
+		new GameObject("Music").AddComponent<AudioSource>();
+
+		GameObject menuSounds = new GameObject("SoundMenuManager");
+		SoundMenuManager sounds = menuSounds.AddComponent<SoundMenuManager>();
+		sounds.OtherEventSource = menuSounds.AddComponent<AudioSource>();
+		sounds.FXSoundTwoDimension = new[] { Art.Clip("Bonus", 2f), Art.Clip("LevelUp", 2f), Art.Clip("Clic", 0.2f) };
+
+		new GameObject("NuggetaManager").AddComponent<NuggetaManager>();
+
+		// The backdrop's animals: an idle and a life clip each.
+		foreach (string animal in new[] { "Trex", "Compso", "Triceratops" })
+		{
+			GameObject go = new GameObject("Intro" + animal);
+			Art.Animation(go, 3f, animal + "_idle", animal + "_life");
+			go.AddComponent<IntroAnimal>().AlternateTexture = new Texture[0];
+		}
+	}
+
+	/// <summary>The loading overlay: it loads GameManager.NextSceneToLoad additively under itself.</summary>
+	static void BuildLoading()
+	{
+		LoadingScreen loading = new GameObject("LoadingScreen").AddComponent<LoadingScreen>();
+		loading.frames = new List<Texture2D>();
+		for (int i = 0; i < 8; i++)
+			loading.frames.Add(Art.Tex("LoadingFrame" + i, 400, 300));
+		loading.LoadingTexture = loading.frames[0];
+		loading.LoadingBackground = Art.Tex("LoadingBackground");
+		loading.LoadingText = Art.Texs("LoadingText", Languages); // one caption per language
+	}
+
+	/// <summary>The intro comic before a new game: its camera plays the music, texts and voices.</summary>
+	static void BuildIntroBD()
+	{
+		GameObject camera = new GameObject("BDCam") { tag = "MainCamera" };
+		camera.AddComponent<Camera>();
+		BDCam bd = camera.AddComponent<BDCam>();
+		bd.MusicIntro = Art.Clip("MusicBD", 60f);
+		// One text and one voice line per panel (LANG_SWF_TEXT1..8).
+		bd.clipsEN = Art.Clips("VoiceEN", 8, 3f);
+		bd.clipsFR = Art.Clips("VoiceFR", 8, 3f);
+		bd.textMeshes = new TextMesh[8];
+		for (int i = 0; i < 8; i++)
+		{
+			GameObject panel = new GameObject("Text" + (i + 1));
+			panel.transform.position = new Vector3(i * 4, 0, 5);
+			bd.textMeshes[i] = panel.AddComponent<TextMesh>();
+		}
+	}
+}
