@@ -30,7 +30,7 @@ public static partial class Scenes
 		intro.WhiteTexture = Art.Tex("White");
 		intro.BlackTexture = Art.Tex("Black");
 		intro.SdkTallariaPrefab = EngineHost.CreatePrefab("SdkTallariaPrefab");
-		intro.SdkTallariaPrefab.AddComponent<TallariaSDKManager>();
+		intro.SdkTallariaPrefab.AddComponent<TallariaSDKManager>().FacebookLink = "https://www.facebook.com/";
 
 		// MenuAssets sits with CommonAssets, which keeps its object across loads: MenuManager looks
 		// MenuAssets up once and uses it in the farm too.

@@ -192,7 +192,7 @@ public class NewPlayerWindow : MonoBehaviour
 				// ready.
 				if (_nuggetaManager && _nuggetaManager.IsReady)
 				{
-					if (CancelButton && GUI.Button(new Rect(Screen.width * 1 / 2 - _width * 25 / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_CREATE), _HayLongButton))
+					if (CancelButton && GUI.Button(new Rect(Screen.width * 1 / 2 - _width * 25 / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_GAME_CANCEL), _HayLongButton))
 					{
 						MenuManager.Instance.ClicButton();
 						MenuManager.Instance.MessageDisplayed = false;
