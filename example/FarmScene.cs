@@ -47,10 +47,6 @@ public static partial class Scenes
 		new GameObject("DemoScreen").AddComponent<DemoScreen>();
 		new GameObject("AdvertisingMenu").AddComponent<AdvertisingMenu>();
 		new GameObject("AnimalJauges").AddComponent<AnimalJauges>().IngameAssets = player.IngameAssets;
-		GameObject blaster = new GameObject("MusicBlaster");
-		MusicBlaster musicBlaster = blaster.AddComponent<MusicBlaster>();
-		musicBlaster.musicBlasterSource = blaster.AddComponent<AudioSource>();
-		musicBlaster.musicBlasterSource.clip = Art.Clip("MusicBlaster", 60f);
 
 		// The main camera orbits the farm; its animation is the start move over the farm.
 		GameObject cameraObject = new GameObject("Main Camera") { tag = "MainCamera" };
@@ -99,6 +95,13 @@ public static partial class Scenes
 			assets.buildingPrefabs[i].AddComponent<Apparition>();
 			Art.Renderer<MeshRenderer>(Art.Child(assets.buildingPrefabs[i], "Model"));
 		}
+		// The ghetto blaster plays its music once it stands.
+		GameObject blaster = assets.buildingPrefabs[(int)Datas.Buildings.GhettoBlaster];
+		MusicBlaster musicBlaster = blaster.AddComponent<MusicBlaster>();
+		musicBlaster.musicBlasterSource = blaster.AddComponent<AudioSource>();
+		musicBlaster.musicBlasterSource.clip = Art.Clip("MusicBlaster", 60f);
+		musicBlaster.musicBlasterSource.loop = true;
+		musicBlaster.musicBlasterSource.playOnAwake = true;
 		// Animal effects by number: dirt, wash, clean, upgrade, water, arrival; then the farm's bonus.
 		string[] fx = { "FX_Dirt", "FX_Wash", "FX_Clean", "FX_Upgrade", "FX_Water", "FX_Arrival", "FX_Bonus" };
 		assets.FXRender = Array.ConvertAll(fx, name =>

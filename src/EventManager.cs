@@ -385,6 +385,7 @@ public class EventManager
                     GameManager.Instance.CurrentPlayer.EventsDayLeft[currentEvent[i].eventNumber] = -1;
                     GameManager.Instance.CurrentPlayer.EventsActiveDate[currentEvent[i].eventNumber] = null;
                     currentEvent.RemoveAt(i);
+                    i--;
                 }
             }
         }
@@ -421,6 +422,7 @@ public class EventManager
                             GameManager.Instance.CurrentPlayer.WaitToDisplayEvent(nextEvent[i].eventNumber);
                         }
                         nextEvent.RemoveAt(i);
+                        i--;
                     }
                 }
             }
@@ -546,7 +548,7 @@ public class EventManager
 
         // Worked example with no year wrap: month 2, day 1, plus 4 gives 4 + 1 + 6 = 11. Since 11
         // % 3 = 2, the result is month 11 / 3 = 3, day 2.
-        if(daysToAdd + date.Month * 3 + date.Day > 36)
+        if(daysToAdd + date.Month * 3 + date.Day > 39)
         {
             if ((daysToAdd + date.Day + date.Month * 3 - 36) / 3 == 0)
             {
@@ -569,7 +571,7 @@ public class EventManager
         else 
             if((daysToAdd + date.Day + date.Month * 3) % 3 == 0)
         {
-            if((daysToAdd + date.Day + date.Month * 3 - 36)/3 == 0)
+            if((daysToAdd + date.Day + date.Month * 3 - 39)/3 == 0)
                 returnDate = new DateTime(date.Year, 12, 3);
             else
                 returnDate = new DateTime(date.Year,((daysToAdd + date.Day + date.Month * 3) / 3) - 1, 3);

@@ -24,7 +24,7 @@ public class FairMenu : BaseMenuIngame
 	private int _currentMenu = 0;
 	private int _currentAnimal = -1;
 	private int _animalColor = 0;
-	private bool _bonusColor = false;
+	private bool _bonusColor { get { return AnimalManager.Instance.colorBonus; } }
 	private string _animalName= string.Empty;
 	private int _animalSize = 1;
 	private int _soldPrice = 0;
@@ -242,7 +242,7 @@ public class FairMenu : BaseMenuIngame
 							selectedAnimalTypeN = selectedAnimalTypeN-animalNormalNumber;
 						}
 						
-						animalTypeNumber = selectedAnimalTypeN;
+						animalTypeNumber = AnimalManager.Instance.animals.IndexOf(AnimalManager.Instance.animals.FindAll(delegate(Animal b) { return b.IsSpecial == false; })[selectedAnimalTypeN]);
 						
 						animalName = AnimalManager.Instance.animals[animalTypeNumber].name;
 						animalTypeIndex = (int)(AnimalManager.Instance.animals[animalTypeNumber].type);
@@ -326,11 +326,11 @@ public class FairMenu : BaseMenuIngame
 								{
 									_currentAnimal = animalTypeIndex;
 									
-									// A random default name is suggested only when there are no
-									// more owned animals than default names. The inner loop draws
+									// A random default name is suggested only when there are fewer
+									// owned animals than default names. The inner loop draws
 									// again whenever an owned animal already has that name.
 									// Otherwise the name field starts empty.
-									if(AnimalManager.Instance.animals.Count <= Datas.AnimalDefaultNames.Count)
+									if(AnimalManager.Instance.animals.Count < Datas.AnimalDefaultNames.Count)
 									{
 										_animalName = LocalizationManager.Instance.GetString(Datas.AnimalDefaultNames[UnityEngine.Random.Range(0,Datas.AnimalDefaultNames.Count)]);
 										
@@ -339,7 +339,7 @@ public class FairMenu : BaseMenuIngame
 											if(AnimalManager.Instance.animals[n].name == _animalName)
 											{
 												_animalName = LocalizationManager.Instance.GetString(Datas.AnimalDefaultNames[UnityEngine.Random.Range(0,Datas.AnimalDefaultNames.Count)]);
-												n = 0;
+												n = -1;
 											}
 										}
 									}
@@ -504,8 +504,8 @@ public class FairMenu : BaseMenuIngame
 				{
 					MenuManager.Instance.ClicButton();
 					_navigationIndex++;
-					// Right arrow goes back to 0 once the index passes animalNormalNumber.
-					if(_navigationIndex > animalNormalNumber)
+					// Right arrow goes back to 0 once the index passes the last one.
+					if(_navigationIndex > animalNormalNumber-1)
 					{
 						_navigationIndex=0;
 					}

@@ -68,6 +68,9 @@ public class NewPlayerWindow : MonoBehaviour
 		Rect	window_pos = new Rect((Screen.width - _width) / 2, (Screen.height - _height) / 2, _width, _height);
 		GUI.DrawTexture(window_pos, _backgroundTexture);
 
+		// The Nuggeta button hands over to the account window; once it is closed this form comes back.
+		if (local == false && GetComponent<NuggetaSignupWindow>() == null)
+			local = true;
 		if (local == true)
 		{
 			// k, h and b are horizontal button offsets in percent of the window width; smaller
@@ -209,6 +212,7 @@ public class NewPlayerWindow : MonoBehaviour
 					{
 						MenuManager.Instance.ClicButton();
 						local = false;
+						gameObject.AddComponent<NuggetaSignupWindow>().Depth = Depth - 1;
 					}
 
 					if (GUI.Button(new Rect(Screen.width * 1 / 2 + _width * b / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_LOGFACEBOOK), _HayLongButton))

@@ -167,6 +167,7 @@ public class PauseMenu : MonoBehaviour {
         if (answer)
         {
 			GameManager.Instance.IsPaused = false;
+			GameManager.Instance.IsPauseMenuOpened = false;
 			SaveManager.Instance.SavePlayer();
 			GameManager.Instance.LoadScene("Farm_intro");
         }

@@ -1174,15 +1174,15 @@ public class ShopMenu : BaseMenuIngame
 		{
 			if (GameManager.Instance.CurrentPlayer.CurrentSeason == Datas.Seasons.Dry)
 			{
-				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[itemIndex - Datas.FoodDesc.Count] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesDry[itemIndex - Datas.FoodDesc.Count]);
+				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex])] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesDry[Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex])]);
 			}
 			else if (GameManager.Instance.CurrentPlayer.CurrentSeason == Datas.Seasons.Wet)
 			{
-				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[itemIndex - Datas.FoodDesc.Count] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesWet[itemIndex - Datas.FoodDesc.Count]);
+				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex])] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesWet[Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex])]);
 			}
 			else
 			{
-				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[itemIndex - Datas.FoodDesc.Count] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesDry[itemIndex - Datas.FoodDesc.Count]);
+				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex])] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesDry[Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex])]);
 			}
 		}
 		else if (itemIndex < Datas.FoodDesc.Count + _numberFoodBonus + Datas.MedicNames.Count)

@@ -28,6 +28,10 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
+		/// <summary>Scene building: the source starts once its object is in the scene (e.g. a building's music).</summary>
+		public bool playOnAwake { get; set; }
+
+		internal override void OnAwake() { if (playOnAwake) Play(); }
 		public float maxDistance { get; set; } = 500f;
 		public AudioRolloffMode rolloffMode { get; set; } = AudioRolloffMode.Logarithmic;
 

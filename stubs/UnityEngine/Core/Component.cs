@@ -27,6 +27,10 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		internal bool m_Enabled = true;
+		internal bool m_Awoken;
+
+		/// <summary>Once the object is first active in the scene: a script's Awake, an engine component's own start.</summary>
+		internal virtual void OnAwake() { }
 
 		/// <summary>A disabled behaviour gets no Start, Update or OnGUI (its coroutines go on).</summary>
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
@@ -34,7 +38,9 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool m_Awoken, m_Started;
+		internal bool m_Started;
+
+		internal override void OnAwake() { InvokeMessage("Awake"); }
 
 		/// <summary>Runs the routine at once up to its first yield.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutine.Start(this, routine); }

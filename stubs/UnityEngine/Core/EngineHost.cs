@@ -13,7 +13,7 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();          // the scene, in creation order
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>(); // in creation order
-		static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
+		static readonly List<Behaviour> pendingAwake = new List<Behaviour>();
 		static readonly List<GameObject> prefabs = new List<GameObject>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
@@ -44,7 +44,7 @@ namespace UnityEngine
 			output.Flush();
 		}
 
-		/// <summary>click X Y | click TEXT | down [F] X Y | move [F] X Y | up [F] | key NAME | type TEXT | wait S | screen</summary>
+		/// <summary>click X Y | click TEXT | down [F] X Y | move [F] X Y [F X Y ...] | up [F] | key NAME | type TEXT | wait S | screen</summary>
 		public static void Execute(string command, TextWriter output)
 		{
 			Out = output;
@@ -72,7 +72,15 @@ namespace UnityEngine
 					else output.WriteLine("no control \"" + text + "\" on screen");
 					return;
 				case "down": if (!point) break; Input.Down(finger, new Vector2(x, y)); Frames(1); return;
-				case "move": if (!point) break; Input.Move(finger, new Vector2(x, y)); Frames(1); return;
+				case "move":
+					// Several "F X Y" move their fingers in the same frame: a two-finger pinch or twist.
+					if (args.Length >= 6 && args.Length % 3 == 0)
+					{
+						for (int i = 0; i < args.Length; i += 3)
+							if (int.TryParse(args[i], out finger) && Number(args[i + 1], out x) && Number(args[i + 2], out y)) Input.Move(finger, new Vector2(x, y));
+						Frames(1); return;
+					}
+					if (!point) break; Input.Move(finger, new Vector2(x, y)); Frames(1); return;
 				case "up":
 					if (args.Length > 1 || (args.Length == 1 && !int.TryParse(args[0], out finger))) break;
 					Input.Up(finger); Frames(1); return;
@@ -177,24 +185,24 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Register(MonoBehaviour b)
+		internal static void Register(Behaviour b)
 		{
-			behaviours.Add(b);
+			if (b is MonoBehaviour mb) behaviours.Add(mb);
 			pendingAwake.Add(b);
 		}
 
-		/// <summary>Awake for behaviours whose GameObject is now active (never while a scene is being built).</summary>
+		/// <summary>Awake for behaviours (scripts and engine components) whose GameObject is now active (never while a scene is being built).</summary>
 		internal static void AwakePending()
 		{
 			if (building > 0) return;
 			for (int i = 0; i < pendingAwake.Count;)
 			{
-				MonoBehaviour b = pendingAwake[i];
+				Behaviour b = pendingAwake[i];
 				if (b.m_Destroyed || b.gameObject.isAsset) { pendingAwake.RemoveAt(i); continue; }
 				if (!b.gameObject.activeInHierarchy) { i++; continue; }
 				pendingAwake.RemoveAt(i);
 				b.m_Awoken = true;
-				b.InvokeMessage("Awake");
+				b.OnAwake();
 				i = 0;   // Awake may have added, activated or destroyed others
 			}
 		}

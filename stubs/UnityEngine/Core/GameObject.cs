@@ -71,7 +71,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = this;
 			components.Add(c);
-			if (c is MonoBehaviour mb && !isAsset) EngineHost.Register(mb);
+			if (c is Behaviour b && !isAsset) EngineHost.Register(b);
 			return c;
 		}
 
