@@ -1172,17 +1172,18 @@ public class ShopMenu : BaseMenuIngame
 		}
 		else if (itemIndex < Datas.FoodDesc.Count + _numberFoodBonus)
 		{
+			int itemType = Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex]);
 			if (GameManager.Instance.CurrentPlayer.CurrentSeason == Datas.Seasons.Dry)
 			{
-				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex])] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesDry[Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex])]);
+				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[itemType] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesDry[itemType]);
 			}
 			else if (GameManager.Instance.CurrentPlayer.CurrentSeason == Datas.Seasons.Wet)
 			{
-				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex])] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesWet[Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex])]);
+				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[itemType] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesWet[itemType]);
 			}
 			else
 			{
-				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex])] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesDry[Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex])]);
+				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[itemType] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesDry[itemType]);
 			}
 		}
 		else if (itemIndex < Datas.FoodDesc.Count + _numberFoodBonus + Datas.MedicNames.Count)
