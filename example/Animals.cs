@@ -3,12 +3,11 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	const int Colors = 5; // FairMenu picks colours 0..4; AnimalColorsTextures is indexed type * 5 + colour
+	const int Colors = 5; // FairMenu picks colours 0..4; AnimalColorsTextures is indexed fair type * 5 + colour
 
 	/// <summary>
 	/// One species' inspector values: its class, its food (its number is also the medicine that
-	/// cures it), the hours between upgrades (one period for every season; 0 never),
-	/// and where it walks.
+	/// cures it), the hours between upgrades (0 never), and where it walks.
 	/// </summary>
 	struct Species
 	{
@@ -50,21 +49,18 @@ public static partial class Scenes
 	{
 		Species species = SpeciesTable[(int)type];
 		GameObject go = EngineHost.CreatePrefab(type.ToString());
-		go.transform.localScale = new Vector3(2.7f, 2.7f, 2.7f); // size 1; Upgrade sets 3.6 and 4.5
 		Animal animal = (Animal)go.AddComponent(species.Class);
 		animal.type = type;
 		animal.foodType = species.Food;
-		animal.UpgradePeriod = new int[Seasons];
-		for (int season = 0; season < Seasons; season++)
-			animal.UpgradePeriod[season] = species.Period;
+		animal.UpgradePeriod = new[] { species.Period, species.Period }; // Dry, Wet: the seasons Player sets
 		animal.UpgradeFoodCondition = 30;
 		animal.UpgradePriceFactor = new[] { 1f, 1.5f, 2f }; // sell price by size 1..3
 		animal.SickCounter = 180f;                         // real seconds, as Player gives a new illness
 		animal.AnimalSpot = species.Spot;
-		animal.Icon = Art.Texs(type + "Icon", Colors);
-		animal.Eyes = Art.Texs(type + "EyesClosed", Colors + 1); // closed by colour, then open
-		animal.Eyes[Colors].name = type + "EyesOpen";
-		animal.AlternateTexture = new Texture[0];
+		int colors = (int)type < Datas.numberAnimalBonus ? Colors : 1; // the reward animals come in colour 0
+		animal.Icon = Art.Texs(type + "Icon", colors);
+		animal.Eyes = Art.Texs(type + "EyesClosed", colors + 1); // closed by colour, then open
+		animal.Eyes[colors].name = type + "EyesOpen";
 		animal.SoundFX = new[] { Art.Clip(type + "Eat"), Art.Clip(type + "Happy"), Art.Clip(type + "Production") };
 
 		SphereCollider collider = go.AddComponent<SphereCollider>();

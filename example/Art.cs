@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// Blank stand-ins for the art the scene files held (textures, fonts, sounds, animation clips,
-/// GUI skins). Each is an empty object with a name, and a size or a length where the code reads one.
+/// GUI skins). Each is an empty object with a name, and a length where the code reads one.
 /// </summary>
 public static class Art
 {
@@ -16,9 +16,9 @@ public static class Art
 	public const string Kronika = "Kronika", Grobold = "Grobold", GroboldLarge = "GroboldLarge",
 		Time = "TimesRegular", Timesbd = "TimesBold"; // Time's name must not be part of Timesbd's
 
-	public static Texture2D Tex(string name, int width = 64, int height = 64)
+	public static Texture2D Tex(string name)
 	{
-		return new Texture2D(width, height) { name = name };
+		return new Texture2D(64, 64) { name = name };
 	}
 
 	public static Texture[] Texs(string name, int count)
@@ -30,23 +30,16 @@ public static class Art
 	}
 
 	/// <summary>
-	/// Gives every Texture field of an inspector component that is still empty a blank texture named
-	/// after the field; the Texture[] fields named in arrays get that many (others stay empty).
+	/// Gives every Texture field of an inspector component a blank texture named after the field,
+	/// and the Texture[] fields named in arrays that many.
 	/// </summary>
 	public static void Fill(MonoBehaviour component, params (string field, int length)[] arrays)
 	{
-		Dictionary<string, int> lengths = new Dictionary<string, int>();
-		foreach ((string field, int length) in arrays)
-			lengths[field] = length;
 		foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (field.GetValue(component) != null)
-				continue;
 			if (field.FieldType == typeof(Texture))
 				field.SetValue(component, Tex(field.Name));
-			else if (field.FieldType == typeof(Texture[]))
-				field.SetValue(component, Texs(field.Name, lengths.TryGetValue(field.Name, out int n) ? n : 0));
-		}
+		foreach ((string field, int length) in arrays)
+			component.GetType().GetField(field).SetValue(component, Texs(field, length));
 	}
 
 	public static AudioClip Clip(string name, float seconds = 1f)

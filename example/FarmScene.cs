@@ -3,7 +3,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static readonly int Seasons = Enum.GetNames(typeof(Datas.Seasons)).Length;
 	const int BuildingCount = 18; // Inventory.Buildings has one slot per Datas.Buildings value
 
 	/// <summary>The farm: the player and its bars, the camera, the ground, the building spots.</summary>
@@ -29,12 +28,10 @@ public static partial class Scenes
 		music.TutorialSource = musicObject.AddComponent<AudioSource>();
 		music.OtherEventSource = musicObject.AddComponent<AudioSource>();
 		music.ExternalSource = musicObject.AddComponent<AudioSource>();
-		music.MusicBackground = Art.Clip("MusicBackground", 120f);
 		music.AmbiancesDay = Art.Clips("AmbianceDay", 3, 20f);     // [0] the loop, then one-shots
 		music.AmbiancesNight = Art.Clips("AmbianceNight", 3, 20f);
 		music.Sunrise = Art.Clip("Sunrise", 5f);
 		music.TutorialSound = Art.Clips("Tutorial", 8);           // man 0-2, lady 3-5, typing 6-7
-		music.FXSound = new[] { Art.Clip("WashFloor"), Art.Clip("WashAnimal"), Art.Clip("Pop") };
 		music.FXSoundTwoDimension = new AudioClip[Enum.GetNames(typeof(Music.FxSoundTwoDimensions)).Length];
 		foreach (Music.FxSoundTwoDimensions sound in Enum.GetValues(typeof(Music.FxSoundTwoDimensions)))
 			music.FXSoundTwoDimension[(int)sound] = Art.Clip(sound.ToString());
@@ -59,7 +56,6 @@ public static partial class Scenes
 		GameObject tutoCamera = Art.Child(cameraObject, "TutoCamera");
 		player.TutoCamera = tutoCamera.AddComponent<Camera>();
 		player.TutoPlan = new GameObject("TutoPlan");
-		Art.Renderer<MeshRenderer>(player.TutoPlan);
 		Art.Animation(player.TutoPlan, 3f, "Fermier_idle", "Fermier_happy", "Fermier_neutral", "Fermier_sad",
 			"Fermiere_idle", "Fermiere_happy", "Fermiere_neutral", "Fermiere_sad");
 		player.TutoPlan.AddComponent<Farmer>();
@@ -74,13 +70,8 @@ public static partial class Scenes
 		ground.AddComponent<BoxCollider>().size = new Vector3(60, 1, 60);
 		Art.Renderer<MeshRenderer>(ground);
 		Art.Child(farm, "BUILDINGS");
-		int[] clusters = { 1, 3, 4, 5, 6, 7, 9, 14 };
-		for (int i = 0; i < clusters.Length; i++)
-		{
-			GameObject cluster = Art.Child(farm, "Cluster_" + ((Datas.Buildings)clusters[i]).ToString());
-			cluster.transform.position = new Vector3(-12 + i * 3.5f, 0, 12);
-			Art.Renderer<MeshRenderer>(cluster);
-		}
+		foreach (int building in new[] { 1, 3, 4, 5, 6, 7, 9, 14 })
+			Art.Renderer<MeshRenderer>(Art.Child(farm, "Cluster_" + ((Datas.Buildings)building).ToString()));
 	}
 
 	static void FillIngameAssets(IngameAssets assets)
@@ -104,27 +95,19 @@ public static partial class Scenes
 		musicBlaster.musicBlasterSource.playOnAwake = true;
 		// Animal effects by number: dirt, wash, clean, upgrade, water, arrival; then the farm's bonus.
 		string[] fx = { "FX_Dirt", "FX_Wash", "FX_Clean", "FX_Upgrade", "FX_Water", "FX_Arrival", "FX_Bonus" };
-		assets.FXRender = Array.ConvertAll(fx, name =>
-		{
-			GameObject prefab = EngineHost.CreatePrefab(name);
-			prefab.AddComponent<ParticleSystem>();
-			return prefab;
-		});
-		assets.objectOneSeasonOnlyPrefabs = new GameObject[0];
+		assets.FXRender = Array.ConvertAll(fx, EngineHost.CreatePrefab);
 
 		assets.TopBarSkin = Art.Skin("TopBarSkin", Art.Grobold);
 		assets.BottomBarSkin = Art.Skin("BottomBarSkin", Art.Grobold, "NumberPositive", "NumberNull", "Background", "EmptyIcon");
 		assets.ObjectiveSkin = Art.Skin("ObjectiveSkin", Art.Kronika, "AnimalSkin", "ConstructionSkin", "ProductionSkin");
 		assets.EventSkin = Art.Skin("EventSkin", Art.Time, Art.Timesbd, "title", Art.Time, "description");
 
-		assets.BottomBarBackground = new Texture[] { Art.Tex("BottomBarBackground", 1853, 313) };
-		assets.AnimalJaugesBack = Art.Tex("AnimalJaugesBack", 390, 167);
-		int animalTypes = assets.animalPrefabs.Length;
+		assets.BottomBarBackground = new Texture[] { Art.Tex("BottomBarBackground") };
 		// Foods then bonus foods; medicines then the bonus medicine (the vaccine). Inventory holds 5
 		// bonus items and 5 productions.
 		int medicines = Enum.GetNames(typeof(Datas.Consumables)).Length - Datas.numberFoods;
 		Art.Fill(assets,
-			("TopBarJaugeEmpty", 1), ("TopBarJaugeFull", 1), ("TopBarIconBack", 1), ("ClockSeasonDeco", Seasons),
+			("TopBarJaugeEmpty", 1), ("TopBarJaugeFull", 1), ("TopBarIconBack", 1),
 			("EmptyIcon", 1), ("InactiveIcon", 1), ("PushedIcon", 1), ("HoverIcon", 1), ("IngameMenuBack", 1),
 			("Newspaper_pictures", 16), // events' photo numbers run 1..16
 			("FoodTextures", Datas.numberFoods + Datas.numberFoodsBonus),
@@ -132,6 +115,6 @@ public static partial class Scenes
 			("ProductionTextures", 5),
 			("DiseaseTextures", Enum.GetNames(typeof(Animal.Sickness)).Length - 1),
 			("BuildingTextures", BuildingCount),
-			("AnimalColorsTextures", animalTypes * Colors), ("AnimalMoodTextures", 2));
+			("AnimalColorsTextures", Datas.numberAnimalBonus * Colors), ("AnimalMoodTextures", 2));
 	}
 }

@@ -26,7 +26,7 @@ public static partial class Scenes
 	static void BuildIntro()
 	{
 		Intro intro = new GameObject("Intro").AddComponent<Intro>();
-		intro.Logos = new Texture[] { Art.Tex("LogoPublisher", 1024, 768), Art.Tex("LogoStudio", 1280, 800) };
+		intro.Logos = new Texture[] { Art.Tex("LogoPublisher"), Art.Tex("LogoStudio") };
 		intro.WhiteTexture = Art.Tex("White");
 		intro.BlackTexture = Art.Tex("Black");
 		intro.SdkTallariaPrefab = EngineHost.CreatePrefab("SdkTallariaPrefab");
@@ -36,10 +36,7 @@ public static partial class Scenes
 		// MenuAssets up once and uses it in the farm too.
 		GameObject assets = new GameObject("CommonAssets");
 		CommonAssets common = assets.AddComponent<CommonAssets>();
-		common.Credits = Art.Tex("Credits", 512, 1536);
-		common.Facebook = Art.Tex("Facebook", 200, 67);
 		common.CommonMenuSkin = CommonMenuSkin();
-		common.CalibriFonts = new Font[0];
 		common.KronikaFont = Art.Font(Art.Kronika);
 		common.KronikaFonts = Art.Fonts(Art.Kronika);
 		common.GroboldFont = Art.Font(Art.Grobold);
@@ -53,18 +50,18 @@ public static partial class Scenes
 		// Button: normal, hover overlay, pressed.
 		Art.Fill(common, ("MessageWindowBackground", 1), ("Button", 3), ("UnlockGame", Languages));
 
-		MenuAssets menu = assets.AddComponent<MenuAssets>();
-		menu.MainMenuBackground = Art.Tex("MainMenuBackground", 1679, 878);
-		menu.LogoTexture = Art.Tex("LogoTexture", 1496, 1014);
 		// Flags and help screens are indexed by language.
-		Art.Fill(menu, ("OptionsLanguagesFlags", Languages), ("HelpScreen", Languages));
+		Art.Fill(assets.AddComponent<MenuAssets>(), ("OptionsLanguagesFlags", Languages), ("HelpScreen", Languages));
 	}
 
-	/// <summary>Every style the scripts look up in CommonAssets.CommonMenuSkin, in five families.</summary>
+	/// <summary>
+	/// Every style the scripts look up in CommonAssets.CommonMenuSkin, in five families. The season
+	/// styles are for the two seasons Player.UpdateSeason sets.
+	/// </summary>
 	static GUISkin CommonMenuSkin()
 	{
 		List<string> items = new List<string> { Art.Grobold, "Didacticiel", "DidacticielClic", "NamePlayer", "BuyItButton" };
-		foreach (string season in Enum.GetNames(typeof(Datas.Seasons)))
+		foreach (string season in new[] { "Dry", "Wet" })
 			items.AddRange(new[] { "HayButton" + season, "HayLongButton" + season, "HayLongButtonInactive" + season });
 		items.AddRange(new[] {
 			Art.GroboldLarge, "MainMenuButton", "MainMenuButtonInactive", "Titles",
@@ -78,10 +75,6 @@ public static partial class Scenes
 	/// <summary>Main menu, loaded additively over the splash at launch and through Loading later.</summary>
 	static void BuildMainMenu()
 	{
-		GameObject camera = new GameObject("Main Camera") { tag = "MainCamera" };
-		camera.AddComponent<Camera>();
-		camera.transform.position = new Vector3(0, 3, -10);
-
 		new GameObject("MainMenu").AddComponent<MainMenu>();
 
 		GameObject musicIntro = new GameObject("MusicIntro");
@@ -95,7 +88,7 @@ public static partial class Scenes
 		GameObject menuSounds = new GameObject("SoundMenuManager");
 		SoundMenuManager sounds = menuSounds.AddComponent<SoundMenuManager>();
 		sounds.OtherEventSource = menuSounds.AddComponent<AudioSource>();
-		sounds.FXSoundTwoDimension = new[] { Art.Clip("Bonus", 2f), Art.Clip("LevelUp", 2f), Art.Clip("Clic", 0.2f) };
+		sounds.FXSoundTwoDimension = new[] { null, null, Art.Clip("Clic", 0.2f) }; // the menus play only sound 2
 
 		new GameObject("NuggetaManager").AddComponent<NuggetaManager>();
 
@@ -104,7 +97,7 @@ public static partial class Scenes
 		{
 			GameObject go = new GameObject("Intro" + animal);
 			Art.Animation(go, 3f, animal + "_idle", animal + "_life");
-			go.AddComponent<IntroAnimal>().AlternateTexture = new Texture[0];
+			go.AddComponent<IntroAnimal>();
 		}
 	}
 
@@ -114,13 +107,16 @@ public static partial class Scenes
 		LoadingScreen loading = new GameObject("LoadingScreen").AddComponent<LoadingScreen>();
 		loading.frames = new List<Texture2D>();
 		for (int i = 0; i < 8; i++)
-			loading.frames.Add(Art.Tex("LoadingFrame" + i, 400, 300));
+			loading.frames.Add(Art.Tex("LoadingFrame" + i));
 		loading.LoadingTexture = loading.frames[0];
 		loading.LoadingBackground = Art.Tex("LoadingBackground");
 		loading.LoadingText = Art.Texs("LoadingText", Languages); // one caption per language
 	}
 
-	/// <summary>The intro comic before a new game: its camera plays the music, texts and voices.</summary>
+	/// <summary>
+	/// The intro comic before a new game: its camera with the music, and the texts and voices that
+	/// its animation's events show (BDCam.ShowText, LaunchSound).
+	/// </summary>
 	static void BuildIntroBD()
 	{
 		GameObject camera = new GameObject("BDCam") { tag = "MainCamera" };
@@ -132,10 +128,6 @@ public static partial class Scenes
 		bd.clipsFR = Art.Clips("VoiceFR", 8, 3f);
 		bd.textMeshes = new TextMesh[8];
 		for (int i = 0; i < 8; i++)
-		{
-			GameObject panel = new GameObject("Text" + (i + 1));
-			panel.transform.position = new Vector3(i * 4, 0, 5);
-			bd.textMeshes[i] = panel.AddComponent<TextMesh>();
-		}
+			bd.textMeshes[i] = new GameObject("Text" + (i + 1)).AddComponent<TextMesh>();
 	}
 }

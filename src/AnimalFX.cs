@@ -4,8 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// The effects shown on an animal, made from IngameAssets.FXRender[id] and kept as its children:
 /// 0 dirt (kept until DisplayAnimalFx(-1)), 1 washing, 2 clean, 3 grown, 4 water splash,
-/// 5 arrival, 6 goal. Animal.Start adds it and calls DisplayAnimalFx before this Start, so
-/// nothing here waits for Start.
+/// 5 arrival, 6 goal. Animal.Start adds it and calls DisplayAnimalFx at once, so it has no Start
+/// to wait for.
 /// </summary>
 public class AnimalFX : MonoBehaviour {
 

@@ -117,7 +117,8 @@ public static class Datas
         LocalizationID.LANG_EXPRESSION_OH_NO, LocalizationID.LANG_EXPRESSION_WATCH_OUT };
 
     /// <summary>
-    /// The guide's hints; the index is also that of Player.DidacticielMessagesDisplayed.
+    /// The guide's hints; the index is also that of Player.DidacticielMessagesDisplayed. No code
+    /// reads 2-6, 9, 11, 28 and 30: they hold the later hints at their indices.
     /// </summary>
     public static List<LocalizationID> DidacticielMessage = new List<LocalizationID>() {
         LocalizationID.LANG_DIDACTICIAL_HUNGRY,                 // 0  an animal's food under 20 (Animal.UpdateFood)

@@ -295,14 +295,11 @@ public class Player : MonoBehaviour
             return;
         }
 
-        // Anything above the ground (layer 11): an animal's SphereCollider, on it or on a child.
+        // Anything above the ground (layer 11): an animal's collider.
         Animal animal = null;
         if (Physics.Raycast(ray, out hit, Mathf.Infinity, ~(1 << 11)))
         {
-            for (Transform t = hit.transform; t != null && animal == null; t = t.parent)
-            {
-                animal = t.GetComponent<Animal>();
-            }
+            animal = hit.transform.GetComponent<Animal>();
         }
         if (animal == null)
         {
@@ -425,16 +422,11 @@ public class Player : MonoBehaviour
     }
 
     /// <summary>
-    /// Plays the main camera's start move (its first clip).
+    /// Plays the main camera's start move (its default clip).
     /// </summary>
     public void launchCameraAnim()
     {
-        Animation cameraAnimation = Camera.main.animation;
-        foreach (AnimationState state in cameraAnimation)
-        {
-            cameraAnimation.Play(state.name);
-            break;
-        }
+        Camera.main.animation.Play();
         PlayStartAnim = false;
     }
 }

@@ -160,11 +160,6 @@ public class SaveManager
     public void SavePlayer()
     {
         Player player = GameManager.Instance.CurrentPlayer;
-        if (player == null)
-        {
-            return;
-        }
-
         BinaryWriter w = Create(FarmTag + player.PlayerName);
         w.Write(player.currentYear);
         w.Write(player.currentMonth);
@@ -204,7 +199,7 @@ public class SaveManager
         WriteInts(w, manager.animalsSold);
         WriteInts(w, manager.animalsSoldLevel3);
         // An animal waiting in animalsToKill has already left the farm.
-        List<Animal> animals = manager.animals.FindAll(a => a != null && !manager.animalsToKill.Contains(a));
+        List<Animal> animals = manager.animals.FindAll(a => !manager.animalsToKill.Contains(a));
         w.Write(animals.Count);
         foreach (Animal a in animals)
         {
@@ -241,7 +236,7 @@ public class SaveManager
     {
         Player player = GameManager.Instance.CurrentPlayer;
         BinaryReader r = LoadToDo ? Open(FarmPath(name), FarmTag + name) : null;
-        if (r == null || player == null)
+        if (r == null)
         {
             return false;
         }
@@ -302,7 +297,6 @@ public class SaveManager
                 int level = r.ReadInt32();
                 // The saved level is the size the animal is made at.
                 Animal a = manager.addAnimal(type, animalName, level, r.ReadInt32());
-                a.UpgradeLevel = level;
                 a.happiness = r.ReadInt32();
                 a.food = r.ReadInt32();
                 a.clean = r.ReadSingle();
@@ -338,7 +332,7 @@ public class SaveManager
     /// </summary>
     private static string FarmPath(string name)
     {
-        byte[] bytes = Encoding.UTF8.GetBytes(name ?? string.Empty);
+        byte[] bytes = Encoding.UTF8.GetBytes(name);
         return Path.Combine(Application.persistentDataPath, "Farm_" + BitConverter.ToString(Hash(bytes, bytes.Length)).Replace("-", string.Empty) + ".sav");
     }
 

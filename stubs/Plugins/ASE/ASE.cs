@@ -51,14 +51,12 @@ public static class ASE_AdMob
 public static class ASE_ChartBoost
 {
     private static string _appId;
-    private static string _appSignature;
     private static readonly HashSet<string> _cachedInterstitials = new HashSet<string>();
     private static bool _moreAppsCached;
 
     public static void Init(string appId, string appSignature)
     {
         _appId = appId;
-        _appSignature = appSignature;
     }
 
     /// <summary>Loads an interstitial for that location once Init has run.</summary>
@@ -66,14 +64,14 @@ public static class ASE_ChartBoost
     {
         if (_appId != null)
         {
-            _cachedInterstitials.Add(location ?? string.Empty);
+            _cachedInterstitials.Add(location);
         }
     }
 
     /// <summary>Shows the interstitial loaded for that location (Chartboost loads the next one itself, so it stays ready); nothing when none was loaded.</summary>
     public static void ShowInterstitial(string location)
     {
-        if (_cachedInterstitials.Contains(location ?? string.Empty))
+        if (_cachedInterstitials.Contains(location))
         {
             Console.Error.WriteLine("ASE_ChartBoost: interstitial shown (app " + _appId + ", location " + location + ")");
         }

@@ -5,14 +5,12 @@ namespace UnityEngine
 {
 	public sealed class AudioClip : Object
 	{
-		public int samples { get; private set; }
-		public int channels { get; private set; }
 		public int frequency { get; private set; }
-		public float length { get { return frequency > 0 ? (float)samples / frequency : 0f; } }
+		public float length { get; private set; }
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool _3D, bool stream)
 		{
-			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+			return new AudioClip { name = name, frequency = frequency, length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
 		}
 	}
 

@@ -3,8 +3,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView { get; set; } = 60f;
-		public float nearClipPlane { get; set; } = 0.3f;
+		const float FieldOfView = 60f, NearClipPlane = 0.3f;
 
 		/// <summary>The first enabled camera on an active GameObject tagged "MainCamera".</summary>
 		public static Camera main
@@ -19,7 +18,7 @@ namespace UnityEngine
 		}
 		public static Camera mainCamera { get { return main; } }
 
-		float Focal { get { return 1f / (float)System.Math.Tan(fieldOfView * Mathf.Deg2Rad * 0.5f); } }
+		float Focal { get { return 1f / (float)System.Math.Tan(FieldOfView * Mathf.Deg2Rad * 0.5f); } }
 		static float Aspect { get { return (float)Screen.width / Screen.height; } }
 
 		/// <summary>Screen pixels (origin bottom left, y up); z is the distance along the camera's forward.</summary>
@@ -36,7 +35,7 @@ namespace UnityEngine
 			float f = Focal;
 			Vector3 local = new Vector3((2f * position.x / Screen.width - 1f) * Aspect / f, (2f * position.y / Screen.height - 1f) / f, 1f);
 			Vector3 dir = transform.rotation * local;
-			return new Ray(transform.position + dir * nearClipPlane, dir);
+			return new Ray(transform.position + dir * NearClipPlane, dir);
 		}
 	}
 }

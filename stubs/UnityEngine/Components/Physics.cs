@@ -34,13 +34,12 @@ namespace UnityEngine
 	/// <summary>Scene building (the ground). The box is axis aligned: the transform's rotation is ignored.</summary>
 	public class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; } = Vector3.zero;
 		public Vector3 size { get; set; } = Vector3.one;
 
 		internal override bool Cast(Ray ray, out float distance, out Vector3 normal)
 		{
 			distance = 0f; normal = Vector3.zero;
-			Vector3 s = transform.lossyScale, c = transform.position + Vector3.Scale(center, s), h = Vector3.Scale(size, s) * 0.5f;
+			Vector3 s = transform.lossyScale, c = transform.position, h = Vector3.Scale(size, s) * 0.5f;
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
 			float[] lo = { c.x - Math.Abs(h.x), c.y - Math.Abs(h.y), c.z - Math.Abs(h.z) }, hi = { c.x + Math.Abs(h.x), c.y + Math.Abs(h.y), c.z + Math.Abs(h.z) };
 			float tIn = float.NegativeInfinity, tOut = float.PositiveInfinity; int axis = -1; float sign = 0f;

@@ -23,7 +23,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>material / materials give this renderer's own copies, made on first read, as Unity;
-	/// sharedMaterial(s) give the assigned ones.</summary>
+	/// sharedMaterial gives the assigned one.</summary>
 	public class Renderer : Component
 	{
 		Material[] m_Materials = new Material[0];
@@ -31,19 +31,10 @@ namespace UnityEngine
 
 		internal override void OnInstantiated(Component original) { m_Owned = false; }
 
-		public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; m_Owned = false; } }
-		public Material sharedMaterial { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { sharedMaterials = new[] { value }; } }
+		public Material sharedMaterial { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { m_Materials = new[] { value }; m_Owned = false; } }
 
-		public Material[] materials
-		{
-			get { Own(); return (Material[])m_Materials.Clone(); }
-			set { sharedMaterials = value; m_Owned = true; }
-		}
-		public Material material
-		{
-			get { Own(); return m_Materials.Length > 0 ? m_Materials[0] : null; }
-			set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
-		}
+		public Material[] materials { get { Own(); return (Material[])m_Materials.Clone(); } }
+		public Material material { get { Own(); return sharedMaterial; } }
 
 		void Own()
 		{

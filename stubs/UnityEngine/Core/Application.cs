@@ -34,7 +34,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The language of the machine's UI culture (Unknown when it has none).</summary>
+		/// <summary>The language of the machine's UI culture (Unknown when the game does not map it).</summary>
 		public static SystemLanguage systemLanguage
 		{
 			get
@@ -102,7 +102,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message ?? "Null"); }
-		public static void LogWarning(object message) { Console.Error.WriteLine(message ?? "Null"); }
 		public static void LogError(object message) { Console.Error.WriteLine(message ?? "Null"); }
 	}
 }

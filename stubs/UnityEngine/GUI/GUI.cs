@@ -29,16 +29,18 @@ namespace UnityEngine
 			else GUIDispatch.Record("Texture", position, null, null, image);
 		}
 
-		public static bool Button(Rect position, string text) { return Button(position, text, skin.button); }
-		public static bool Button(Rect position, string text, GUIStyle style) { return DoButton(position, text, null, style, false); }
+		public static bool Button(Rect position, string text, GUIStyle style) { return Press("Button", position, text, null, style); }
 		public static bool Button(Rect position, Texture image) { return Button(position, image, skin.button); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return DoButton(position, null, image, style, false); }
+		public static bool Button(Rect position, Texture image, GUIStyle style) { return Press("Button", position, null, image, style); }
 
 		/// <summary>True while pressed and held over it (each Repaint), and on the release over it.</summary>
-		public static bool RepeatButton(Rect position, string text, GUIStyle style) { return DoButton(position, text, null, style, true); }
+		public static bool RepeatButton(Rect position, string text, GUIStyle style) { return Press("RepeatButton", position, text, null, style); }
 
-		// Pressed on it, then released on it: the press makes it the hot control, both events are used.
-		static bool DoButton(Rect r, string text, Texture image, GUIStyle style, bool repeat)
+		/// <summary>Flips on a press and release over it, as a button.</summary>
+		public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return Press("Toggle", position, text, null, style) ? !value : value; }
+
+		// Pressed on it, then released on it (true then): the press makes it the hot control, both events are used.
+		static bool Press(string kind, Rect r, string text, Texture image, GUIStyle style)
 		{
 			long id = GUIDispatch.NextId();
 			switch (GUIDispatch.TypeFor(id))
@@ -50,28 +52,10 @@ namespace UnityEngine
 					if (GUIDispatch.hot == id) { GUIDispatch.hot = 0; Event.current.Use(); return GUIDispatch.Hit(r); }
 					break;
 				case EventType.Repaint:
-					GUIDispatch.Record(repeat ? "RepeatButton" : "Button", r, style, text, image);
-					return repeat && GUIDispatch.hot == id && GUIDispatch.Hit(r);
+					GUIDispatch.Record(kind, r, style, text, image);
+					return kind == "RepeatButton" && GUIDispatch.hot == id && GUIDispatch.Hit(r);
 			}
 			return false;
-		}
-
-		public static bool Toggle(Rect position, bool value, string text, GUIStyle style)
-		{
-			long id = GUIDispatch.NextId();
-			switch (GUIDispatch.TypeFor(id))
-			{
-				case EventType.MouseDown:
-					if (GUIDispatch.Hit(position)) { GUIDispatch.hot = id; Event.current.Use(); }
-					break;
-				case EventType.MouseUp:
-					if (GUIDispatch.hot == id) { GUIDispatch.hot = 0; Event.current.Use(); if (GUIDispatch.Hit(position)) value = !value; }
-					break;
-				case EventType.Repaint:
-					GUIDispatch.Record("Toggle", position, style, text, null);
-					break;
-			}
-			return value;
 		}
 
 		/// <summary>A press on the slider moves the thumb's centre to the mouse, and it follows the drag.</summary>
@@ -91,8 +75,6 @@ namespace UnityEngine
 			else if (t == EventType.Repaint) GUIDispatch.Record("Slider", position, slider, null, null);
 			return value;
 		}
-
-		public static string TextField(Rect position, string text) { return TextField(position, text, -1, skin.textField); }
 
 		/// <summary>A click (or FocusControl) gives it the keyboard; it then takes typed characters, Backspace deletes.</summary>
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)
@@ -126,14 +108,11 @@ namespace UnityEngine
 
 	public static class GUIUtility
 	{
-		public static void RotateAroundPivot(float angle, Vector2 pivotPoint) { AroundPivot(pivotPoint, Quaternion.Euler(0f, 0f, angle), Vector3.one); }
-		public static void ScaleAroundPivot(Vector2 scale, Vector2 pivotPoint) { AroundPivot(pivotPoint, Quaternion.identity, new Vector3(scale.x, scale.y, 1f)); }
-
-		// As Unity: the pivot is taken out of the groups, and the change is applied before the current matrix.
-		static void AroundPivot(Vector2 pivot, Quaternion q, Vector3 s)
+		// As Unity: the pivot is taken out of the groups, and the rotation is applied before the current matrix.
+		public static void RotateAroundPivot(float angle, Vector2 pivotPoint)
 		{
-			Vector3 p = GUIDispatch.Unclip(pivot);
-			GUI.matrix = Matrix4x4.TRS(p, q, s) * Matrix4x4.TRS(-p, Quaternion.identity, Vector3.one) * GUI.matrix;
+			Vector3 p = GUIDispatch.Unclip(pivotPoint);
+			GUI.matrix = Matrix4x4.TRS(p, Quaternion.Euler(0f, 0f, angle), Vector3.one) * Matrix4x4.TRS(-p, Quaternion.identity, Vector3.one) * GUI.matrix;
 		}
 	}
 }
