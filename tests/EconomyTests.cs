@@ -17,9 +17,7 @@ public class EconomyTests
 	/// <summary>A new farm with the intro tutorial skipped: 500 money, one Compso (Rocky), no building.</summary>
 	private static Player Farm()
 	{
-		GameRun.StartWithProfile("Ann");
-		GameRun.NewGame();
-		GameRun.Do("click SkipTuto", "wait 1");
+		GameRun.NewFarm();
 		return GameRun.Player;
 	}
 

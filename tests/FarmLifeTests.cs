@@ -12,9 +12,7 @@ public class FarmLifeTests
 	/// <summary>A new farm with its Compso, the intro tutorial skipped.</summary>
 	private static Animal ToFarm()
 	{
-		GameRun.StartWithProfile("Ann");
-		GameRun.NewGame();
-		GameRun.Do("click SkipTuto", "wait 1");
+		GameRun.NewFarm();
 		return AnimalManager.Instance.animals[0];
 	}
 

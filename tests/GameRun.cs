@@ -48,6 +48,14 @@ static class GameRun
 		Do("wait 15", "click TextBox", "type " + name, "key Return", "click Create", "wait 1");
 	}
 
+	/// <summary>A new profile's new farm, the intro tutorial skipped by its skip icon.</summary>
+	public static void NewFarm(string name = "Ann")
+	{
+		StartWithProfile(name);
+		NewGame();
+		Do("click SkipTuto", "wait 1");
+	}
+
 	/// <summary>From the main menu: New game, the intro comic skipped by a tap, the farm once the start camera move is over.</summary>
 	public static void NewGame()
 	{

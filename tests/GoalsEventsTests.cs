@@ -8,14 +8,6 @@ using Xunit;
 /// </summary>
 public class GoalsEventsTests
 {
-	/// <summary>A new farm with the intro tutorial skipped by its skip icon.</summary>
-	private static void NewFarm()
-	{
-		GameRun.StartWithProfile("Ann");
-		GameRun.NewGame();
-		GameRun.Do("click SkipTuto", "wait 0.5");
-	}
-
 	/// <summary>Runs frames until the condition holds, at most the given game seconds.</summary>
 	private static void WaitUntil(Func<bool> condition, float seconds)
 	{
@@ -66,7 +58,7 @@ public class GoalsEventsTests
 	[Fact]
 	public void AGoalIsOfferedWhenItsConditionHoldsAndOnceDoneGivesItsXp()
 	{
-		NewFarm();
+		GameRun.NewFarm();
 		Goals.SecondsToWaitBeforeObjectiveDisplay = 0;
 		GameRun.Player._dirtPercentage = 0.3f;
 		GameRun.Do("wait 0.2");
@@ -103,7 +95,7 @@ public class GoalsEventsTests
 	[Fact]
 	public void CompletedGoalsGiveTheirBonusAndTheLastOnesTheWin()
 	{
-		NewFarm();
+		GameRun.NewFarm();
 		Player player = GameRun.Player;
 		AnimalManager animals = AnimalManager.Instance;
 		// Every goal done but goal 55 and the five below, which are accepted.
@@ -166,7 +158,7 @@ public class GoalsEventsTests
 	[Fact]
 	public void ANewspaperEventStartsOnItsDayWithItsEffectAndEndsByUndoingIt()
 	{
-		NewFarm();
+		GameRun.NewFarm();
 		Player player = GameRun.Player;
 		// The new farm's first event is two days ahead.
 		int[] scheduled = Enumerable.Range(0, 35).Where(i => player.EventsActiveDate[i] != null).ToArray();
@@ -202,7 +194,7 @@ public class GoalsEventsTests
 	[Fact]
 	public void EventsDueTheSameDayAllStartAndAllEnd()
 	{
-		NewFarm();
+		GameRun.NewFarm();
 		Player player = GameRun.Player;
 		// A saved farm whose events "books" (the price of fish) and "hype" (plants and plant
 		// medicine) both start tomorrow, and no other.
@@ -238,7 +230,7 @@ public class GoalsEventsTests
 	[Fact]
 	public void EventsTwoDaysAheadKeepTheLastDaysOfTheYear()
 	{
-		NewFarm();
+		GameRun.NewFarm();
 		Player player = GameRun.Player;
 		// The first event of a farm is put two days ahead on the 3-day-month calendar.
 		player.currentMonth = 11;
@@ -333,7 +325,7 @@ public class GoalsEventsTests
 	public void LaterHintsComeNoMoreOftenThanTheIntervalAndStopAtTheirCount()
 	{
 		// Skipped, the intro tutorial is gone and the game runs.
-		NewFarm();
+		GameRun.NewFarm();
 		Assert.Null(GuideText());
 		Assert.False(MenuManager.Instance.IsplayingIntroTuto);
 		Assert.False(GameManager.Instance.IsPaused);
@@ -376,7 +368,7 @@ public class GoalsEventsTests
 	[Fact]
 	public void AHintWhoseCauseIsGoneByItsTurnIsDropped()
 	{
-		NewFarm();
+		GameRun.NewFarm();
 		Player player = GameRun.Player;
 		Animal compso = AnimalManager.Instance.animals[0];
 		compso.clean = 10;
@@ -396,7 +388,7 @@ public class GoalsEventsTests
 	[Fact]
 	public void TheTopBarOpensTheFarmsStatisticsAndTheAnimalsListWhoseMagnifierShowsOne()
 	{
-		NewFarm();
+		GameRun.NewFarm();
 		GameRun.Player.ProductionRecolted[1] = 4;
 		AnimalManager.Instance.animalsSold[0] = 2;
 		// The XP block.

@@ -9,14 +9,6 @@ using Xunit;
 /// </summary>
 public class PauseOnlineDemoTests
 {
-	/// <summary>A new profile's new farm, the intro tutorial skipped.</summary>
-	private static void Farm(string name)
-	{
-		GameRun.StartWithProfile(name);
-		GameRun.NewGame();
-		GameRun.Do("click SkipTuto", "wait 1");
-	}
-
 	private static bool FarmSaved()
 	{
 		return Directory.GetFiles(GameRun.SaveDir, "Farm_*").Length == 1;
@@ -31,7 +23,7 @@ public class PauseOnlineDemoTests
 	[Fact]
 	public void PauseMenuContinuesSavesAndShowsOptionsAndHelpInTheCurrentLanguage()
 	{
-		Farm("Pia");
+		GameRun.NewFarm("Pia");
 		GameRun.Do("click QuitTexture", "wait 1");
 		Assert.True(GameManager.Instance.IsPaused);
 		Assert.Contains("style=EmptyIcon disabled", GameRun.Screen);
@@ -62,7 +54,7 @@ public class PauseOnlineDemoTests
 	[Fact]
 	public void PauseQuitSavesTheFarmGoesToTheMainMenuAndTheFarmContinuedHasItsBottomBar()
 	{
-		Farm("Quin");
+		GameRun.NewFarm("Quin");
 		DeleteFarmSaves();
 		GameRun.Do("click QuitTexture", "wait 1", "click Quit", "wait 1");
 		Assert.Contains("\"Back to the main menu? Your farm will be saved.\"", GameRun.Screen);
@@ -191,7 +183,7 @@ public class PauseOnlineDemoTests
 	{
 		Unibiller.ForgetPurchasesForTest();
 		ForgetBillingHandlers();
-		Farm("Dee");
+		GameRun.NewFarm("Dee");
 		GameRun.Do("click UnlockGame0", "wait 1");
 		Assert.True(GameManager.Instance.IsPaused);
 		Assert.Contains("[DemoTexture]", GameRun.Screen);
@@ -213,7 +205,7 @@ public class PauseOnlineDemoTests
 	{
 		Unibiller.ForgetPurchasesForTest();
 		ForgetBillingHandlers();
-		Farm("Bill");
+		GameRun.NewFarm("Bill");
 		GameRun.Player.currentXPLevel = GameManager.Instance.levelMaxDemo + 1;
 		GameRun.Player.currentMoney = 100000;
 		GameRun.Do("click FairTexture", "wait 1");
