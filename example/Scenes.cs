@@ -129,5 +129,16 @@ public static partial class Scenes
 		bd.textMeshes = new TextMesh[8];
 		for (int i = 0; i < 8; i++)
 			bd.textMeshes[i] = new GameObject("Text" + (i + 1)).AddComponent<TextMesh>();
+		// The comic's clip calls BDCam: each panel's text and voice, spread evenly over the music, then the farm.
+		AnimationClip comic = new AnimationClip { name = "BD", length = bd.MusicIntro.length };
+		for (int i = 0; i < 8; i++)
+		{
+			comic.AddEvent(new AnimationEvent { time = i * comic.length / 8, functionName = "ShowText", intParameter = i });
+			comic.AddEvent(new AnimationEvent { time = i * comic.length / 8, functionName = "LaunchSound", intParameter = i });
+		}
+		comic.AddEvent(new AnimationEvent { time = comic.length, functionName = "LaunchGame" });
+		Animation animation = camera.AddComponent<Animation>();
+		animation.AddClip(comic, comic.name);
+		animation.clip = comic;
 	}
 }

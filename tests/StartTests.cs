@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class StartTests
@@ -23,5 +24,26 @@ public class StartTests
 		Assert.Contains("[FeedTexture]", farm);
 		Assert.Contains("\"Welcome to your dinosaur farm! I will show you how to run it.\"", farm);
 		Assert.Equal("Ann", GameRun.Player.PlayerName);
+	}
+
+	[Fact]
+	public void TheIntroComicShowsEachPanelWithItsVoiceThenLoadsTheFarmWithNoTap()
+	{
+		GameRun.StartWithProfile("Ann");
+		GameRun.Do("click New game", "wait 1");
+		BDCam comic = (BDCam)Object.FindObjectOfType(typeof(BDCam));
+		Assert.Equal("Long ago, dinosaurs still roamed the land...", comic.textMeshes[0].text);
+		for (int i = 0; i < 8; i++)
+		{
+			Assert.NotEmpty(comic.textMeshes[i].text);
+			Assert.True(i == 7 || string.IsNullOrEmpty(comic.textMeshes[i + 1].text));
+			AudioSource voice = GameObject.Find("Temporary GameObject (Sound)").GetComponent<AudioSource>();
+			Assert.Equal("VoiceEN" + i, voice.clip.name);
+			Assert.True(voice.isPlaying);
+			GameRun.Do("wait 7.5");
+		}
+		GameRun.Do("wait 20");
+		Assert.Contains("[TopBarIconBack0]", GameRun.Screen);
+		Assert.Contains("\"Welcome to your dinosaur farm! I will show you how to run it.\"", GameRun.Screen);
 	}
 }

@@ -1,8 +1,10 @@
 // Stand-in for part of the Unity engine: Animation, AnimationState, AnimationClip, as state (nothing moves).
 // A state plays from Play/CrossFade until its time reaches the clip length (time advances with Time.time * speed);
 // clips do not loop, CrossFade switches at once (no blending), and a disabled Animation still advances.
+// A clip's events call their method on the object's scripts once, in the frame their time is passed.
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -10,11 +12,21 @@ namespace UnityEngine
 	{
 		/// <summary>Settable here (stand-in only): in Unity it comes from the asset.</summary>
 		public float length { get; set; }
+
+		internal List<AnimationEvent> events = new List<AnimationEvent>();
+		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
+	}
+
+	public sealed class AnimationEvent
+	{
+		public float time { get; set; }
+		public string functionName { get; set; }
+		public int intParameter { get; set; }
 	}
 
 	public sealed class AnimationState
 	{
-		float m_Time, m_Stamp, m_Speed = 1f;
+		float m_Time, m_Stamp, m_Speed = 1f, m_Sampled = -1f;
 		internal bool playing;
 
 		internal AnimationState(string name, AnimationClip clip) { this.name = name; this.clip = clip; }
@@ -33,7 +45,18 @@ namespace UnityEngine
 		{
 			get { if (!playing) return false; float t = time; return m_Speed >= 0f ? t < length : t > 0f; }
 		}
-		internal void Start() { if (!running) time = m_Speed >= 0f ? 0f : length; else time = time; playing = true; }
+		internal void Start() { if (!running) { time = m_Speed >= 0f ? 0f : length; m_Sampled = -1f; } else time = time; playing = true; }
+
+		/// <summary>The events whose time has been passed since the last call.</summary>
+		internal List<AnimationEvent> PassedEvents()
+		{
+			var passed = new List<AnimationEvent>();
+			if (!playing || clip == null) return passed;
+			float now = System.Math.Min(time, length);
+			foreach (AnimationEvent e in clip.events) if (e.time > m_Sampled && e.time <= now) passed.Add(e);
+			m_Sampled = now;
+			return passed;
+		}
 		internal void Halt() { playing = false; m_Time = 0f; }
 	}
 
@@ -43,6 +66,25 @@ namespace UnityEngine
 
 		/// <summary>The default clip, played by Play().</summary>
 		public AnimationClip clip { get; set; }
+		/// <summary>Plays the default clip once the object is in the scene.</summary>
+		public bool playAutomatically { get; set; } = true;
+
+		internal override void OnAwake() { EngineHost.animations.Add(this); if (playAutomatically) Play(); }
+
+		/// <summary>Each frame: sends the events passed to the object's scripts, with intParameter to a method taking an int.</summary>
+		internal void SendEvents()
+		{
+			foreach (AnimationState s in m_States)
+				foreach (AnimationEvent e in s.PassedEvents())
+					foreach (Component c in gameObject.components.ToArray())
+					{
+						if (!(c is MonoBehaviour script)) continue;
+						MethodInfo m = script.GetType().GetMethod(e.functionName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+						if (m == null) continue;
+						try { m.Invoke(script, m.GetParameters().Length == 1 ? new object[] { e.intParameter } : null); }
+						catch (TargetInvocationException x) { System.Console.Error.WriteLine(x.InnerException); }
+					}
+		}
 
 		internal override void OnInstantiated(Component original)
 		{

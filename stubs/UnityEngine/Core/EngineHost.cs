@@ -14,6 +14,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();          // the scene, in creation order
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>(); // in creation order
 		static readonly List<Behaviour> pendingAwake = new List<Behaviour>();
+		internal static readonly List<Animation> animations = new List<Animation>();
 		static readonly List<GameObject> prefabs = new List<GameObject>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
@@ -111,7 +112,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray()) Object.DestroyNow(go);
 			foreach (GameObject go in prefabs) Object.DestroyNow(go);
-			objects.Clear(); behaviours.Clear(); pendingAwake.Clear(); prefabs.Clear(); scenes.Clear(); destroyQueue.Clear(); loads.Clear();
+			objects.Clear(); behaviours.Clear(); pendingAwake.Clear(); animations.Clear(); prefabs.Clear(); scenes.Clear(); destroyQueue.Clear(); loads.Clear();
 			building = 0;
 			Coroutine.Reset();
 			Input.Reset();
@@ -123,7 +124,7 @@ namespace UnityEngine
 			Out = Console.Out;
 		}
 
-		// One frame: input, Awake, Start, Update, coroutines, GUI, end-of-frame coroutines, destroys, scene loads, time.
+		// One frame: input, Awake, Start, Update, animation events, coroutines, GUI, end-of-frame coroutines, destroys, scene loads, time.
 		static void Frame()
 		{
 			behaviours.RemoveAll(b => b.m_Destroyed || b.gameObject.isAsset);
@@ -139,6 +140,8 @@ namespace UnityEngine
 				}
 			}
 			for (int i = 0; i < behaviours.Count; i++) if (behaviours[i].Running) behaviours[i].InvokeMessage("Update");
+			animations.RemoveAll(a => a.m_Destroyed);
+			foreach (Animation a in animations.ToArray()) a.SendEvents();
 			Coroutine.Resume(false);
 			var gui = new List<MonoBehaviour>();
 			foreach (MonoBehaviour b in behaviours) if (b.Running && b.HasMessage("OnGUI")) gui.Add(b);
