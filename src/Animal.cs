@@ -1075,8 +1075,7 @@ public class Animal : MonoBehaviour
 			DiseaseDisplay(-1);
 			Vaccinated = true;
 		}
-		// Every tenth cure gives a bonus item. If the count stays on a multiple of 10, as it does
-		// after a call that cures nothing, further calls give it again.
+		// Every tenth cure gives a bonus item.
 		if(AnimalManager.Instance.numberAnimalCured % 10 == 0 && AnimalManager.Instance.numberAnimalCured != 0)
 		{
 			GameManager.Instance.CurrentPlayer.Inventory.ConsumablesBonus[4]++;

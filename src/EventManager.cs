@@ -335,13 +335,13 @@ public class EventManager
                     }
                 }
             }
-            // On load, events that are past their start date and still have days left get their
+            // On load, events that are at or past their start date and still have days left get their
             // effect reapplied through EventLauncher. Events dated in the future are queued again.
             for (int k = 0; k < GameManager.Instance.CurrentPlayer.EventsActiveDate.Count; ++k)
             {
                 if (GameManager.Instance.CurrentPlayer.EventsActiveDate[k] != null)
                 {
-                    if (GameManager.Instance.CurrentPlayer.EventsActiveDate[k] < currentTime
+                    if (GameManager.Instance.CurrentPlayer.EventsActiveDate[k] <= currentTime
                         && GameManager.Instance.CurrentPlayer.EventUpdate == true
                         && GameManager.Instance.CurrentPlayer.EventsDayLeft[k] != 0 
                         && GameManager.Instance.CurrentPlayer.EventsDayLeft[k] != -1)

@@ -128,9 +128,8 @@ public class Inventory : MonoBehaviour {
 			{
 				for(int i = 0; i < Datas.numberFoods; i++)
 				{
-					// This pushes food prices back up with integer maths. For example, 70 becomes
-					// 98.
-					GameManager.Instance.CurrentPlayer.ItemPricesFactors[i] = GameManager.Instance.CurrentPlayer.ItemPricesFactors[i] * 140 / 100;
+					// This undoes AddBuilding's cut with integer maths. For example, 70 becomes 100.
+					GameManager.Instance.CurrentPlayer.ItemPricesFactors[i] = GameManager.Instance.CurrentPlayer.ItemPricesFactors[i] * 100 / 70;
 				}	
 			}
 			else if(building == 16)

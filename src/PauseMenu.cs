@@ -160,7 +160,8 @@ public class PauseMenu : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Confirming saves the player before loading the intro scene. Declining only resumes the game.
+	/// Confirming saves the player before loading the intro scene. Declining leaves the game paused,
+	/// in the pause menu.
 	/// </summary>
 	void onQuitYesNoConfirmation(bool answer, string text)
     {
@@ -173,7 +174,6 @@ public class PauseMenu : MonoBehaviour {
         }
         else
         {
-            GameManager.Instance.IsPaused = false;
         }
     }
 	

@@ -316,13 +316,12 @@ public class Player : MonoBehaviour
         }
         else if (DraggedCategory == 2)
         {
-            // Cure takes nothing from the stock: the medicine goes when it did something.
-            Animal.Sickness sickness = animal.sickness;
-            bool vaccinated = animal.Vaccinated;
-            animal.Cure(DraggedType);
-            if (animal.sickness != sickness || animal.Vaccinated != vaccinated)
+            // Cure takes nothing from the stock. A medicine acts, and goes, when it is the vaccine
+            // (any animal) or a sick animal's own.
+            int medicines = Inventory.Consumables.Count - Datas.numberFoods;
+            if (DraggedType == medicines || (DraggedType == (int)animal.foodType && animal.sickness != Animal.Sickness.Healthy))
             {
-                int medicines = Inventory.Consumables.Count - Datas.numberFoods;
+                animal.Cure(DraggedType);
                 if (DraggedType < medicines)
                 {
                     Inventory.Consumables[Datas.numberFoods + DraggedType]--;

@@ -1080,7 +1080,7 @@ public class ShopMenu : BaseMenuIngame
 			// A rebuilt list starts on the buy tab, so the sell tab is set again after Start.
 			if (reinitIndex)
 			{
-				int previousIndex = _navigationIndex--;
+				int previousIndex = --_navigationIndex;
 				if (previousIndex < 0)
 					previousIndex = 0;
 				Start();

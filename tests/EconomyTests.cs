@@ -289,6 +289,13 @@ public class EconomyTests
 		GameRun.Do(LeftTenOrAll, "wait 4");
 		Assert.Equal(0, inventory.Consumables[0]);
 		Assert.Contains("style=label \"625\"", GameRun.Screen);
+
+		// The last entry sold out, the view steps back onto the shorter list.
+		for (int i = 0; i < 4; i++)
+			GameRun.Do(NextCard);
+		Assert.Contains("Label 350 269 276 63 style=Titles \"Fish eater remedy\"", GameRun.Screen);
+		GameRun.Do(LeftTenOrAll, "wait 1");
+		Assert.Contains("Label 350 269 276 63 style=Titles \"Plant eater remedy\"", GameRun.Screen);
 	}
 
 	[Fact]
@@ -322,6 +329,16 @@ public class EconomyTests
 		Assert.Contains("\"You can't sell the hangar: your stock holds more than fits without it.\"", GameRun.Screen);
 		Assert.NotNull(inventory.Buildings[(int)Datas.Buildings.Hangar]);
 		Assert.Equal(700, player.currentMoney);
+
+		// Once sold, the hangar gives the food prices back what it took off them.
+		inventory.Production[0] = 0;
+		GameRun.Do("click 640 400", "wait 1", Shop, "wait 1", SellTab, "wait 1");
+		for (int i = 0; i < 6; i++)
+			GameRun.Do(NextCard);
+		Assert.Contains("Label 350 269 276 63 style=Titles \"Hangar\"", GameRun.Screen);
+		GameRun.Do("click 488 574", "wait 1", "click OK", "wait 4");
+		Assert.Null(inventory.Buildings[(int)Datas.Buildings.Hangar]);
+		Assert.Equal(100, player.ItemPricesFactors[0]);
 	}
 
 	[Fact]

@@ -125,10 +125,14 @@ public class FarmLifeTests
 		GameRun.Do("click " + CenterOf("style=RightArrow"), "click " + CenterOf("HealTexture"), "wait 1");
 		Assert.Single(Drawn("DiseaseTextures0"));
 
-		// The plants medicine does not cure a meat eater and stays in the stock.
+		// The plants medicine does not cure a meat eater: it stays in the stock, counts no cure and
+		// gives no tenth-cure bonus.
+		AnimalManager.Instance.numberAnimalCured = 10;
 		Drag("MedicineTextures1", compso);
 		Assert.Equal(Animal.Sickness.Sick, compso.sickness);
 		Assert.Equal(2, stock.Consumables[4]);
+		Assert.Equal(10, AnimalManager.Instance.numberAnimalCured);
+		Assert.Equal(0, stock.ConsumablesBonus[4]);
 
 		GameRun.Do("click " + CenterOf("HealTexture"), "wait 1");
 		Drag("MedicineTextures0", compso);
@@ -136,6 +140,11 @@ public class FarmLifeTests
 		Assert.Equal(1, stock.Consumables[3]);
 		GameRun.Do("wait 2.5");
 		Assert.Empty(Drawn("DiseaseTextures0"));
+		// On a healthy animal its own medicine does nothing.
+		GameRun.Do("click " + CenterOf("HealTexture"), "wait 1");
+		Drag("MedicineTextures0", compso);
+		Assert.Equal(1, stock.Consumables[3]);
+		Assert.Equal(11, AnimalManager.Instance.numberAnimalCured);
 
 		stock.BonusActive[4] = true;
 		stock.ConsumablesBonus[4] = 1;

@@ -220,6 +220,14 @@ public class GoalsEventsTests
 		GameRun.Do("click 640 400", "wait 0.2");
 		Assert.False(GameManager.Instance.IsPaused);
 
+		// Saved on their first day, they still run once the farm is loaded again.
+		GameRun.Do("click QuitTexture", "wait 0.5", "click Save", "wait 0.5", "click OK");
+		GameRun.Start(GameRun.SaveDir);
+		GameRun.Do("wait 15", "click Continue", "wait 10");
+		player = GameRun.Player;
+		Assert.Equal("1/2", Today);
+		Assert.Equal(new[] { 100, 200, 200, 100, 200, 100 }, player.ItemPricesFactors);
+
 		// Both last three days and end together.
 		FastForwardUntil(() => player.EventsDayLeft[5] == -1, 30);
 		Assert.Equal("2/2", Today);

@@ -58,7 +58,13 @@ public class PauseOnlineDemoTests
 		DeleteFarmSaves();
 		GameRun.Do("click QuitTexture", "wait 1", "click Quit", "wait 1");
 		Assert.Contains("\"Back to the main menu? Your farm will be saved.\"", GameRun.Screen);
-		GameRun.Do("click OK", "wait 15");
+		// No leaves the farm paused under the pause menu.
+		float hour = GameRun.Player.currentHour;
+		GameRun.Do("click 520 588", "wait 10");
+		Assert.True(GameManager.Instance.IsPaused);
+		Assert.Equal(hour, GameRun.Player.currentHour);
+		Assert.Contains("style=MainMenuButton \"Continue\"", GameRun.Screen);
+		GameRun.Do("click Quit", "wait 1", "click OK", "wait 15");
 		Assert.True(FarmSaved());
 		Assert.Contains("style=MainMenuButton \"New game\"", GameRun.Screen);
 
