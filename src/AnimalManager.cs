@@ -24,8 +24,8 @@ public class AnimalManager
 
     public int maxAnimals = 40;         //< farm capacity, breeding included
     public int numberAnimalCured;
-    public List<int> animalsSold = new List<int>(new int[12]);          //< by Animal.Type
-    public List<int> animalsSoldLevel3 = new List<int>(new int[12]);    //< by Animal.Type
+    public List<int> animalsSold;          //< by Animal.Type, set by Player.Awake
+    public List<int> animalsSoldLevel3;    //< by Animal.Type
     public bool colorBonus;
     public bool displayWarning;         //< some animal is hungry, sad or sick (TopBar)
 

@@ -335,7 +335,7 @@ public class EventManager
                     }
                 }
             }
-            // On load, events that are at or past their start date and still have days left get their
+            // On load, events at or past their start date that still have days left get their
             // effect reapplied through EventLauncher. Events dated in the future are queued again.
             for (int k = 0; k < GameManager.Instance.CurrentPlayer.EventsActiveDate.Count; ++k)
             {
@@ -876,7 +876,7 @@ public class EventManager
                     }
 					break;
 				case 12:
-					//Boost the reproduction of parasaurus and thericianisis
+					//Boost the reproduction of parasaurus and compsos
 					if (start)
 					{
                         GameManager.Instance.CurrentPlayer.AnimalFactorProduction[0] *= 100;

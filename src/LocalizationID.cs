@@ -2,7 +2,8 @@
 /// <summary>
 /// Key of every text of the game. LocalizationManager parses the first column of
 /// Resources/Localized/(language)/LocKit with Enum.Parse, so each line of a LocKit must name one
-/// of these, and each of these has a line in every LocKit. No numeric value is relied on.
+/// of these, and each of these has a line in every LocKit. Values are relied on only where Datas.Range
+/// counts from a first key: LANG_GOAL_0.., LANG_EVENT_TITLE_0.. and LANG_EVENT_DESC_0.. stay consecutive.
 /// </summary>
 public enum LocalizationID
 {

@@ -111,8 +111,8 @@ public class Player : MonoBehaviour
         animalManager.animalsToKill.Clear();
         animalManager.SelectedAnimal = null;
         animalManager.numberAnimalCured = 0;
-        animalManager.animalsSold = new List<int>(new int[12]);
-        animalManager.animalsSoldLevel3 = new List<int>(new int[12]);
+        animalManager.animalsSold = new List<int>(new int[Datas.AnimalNames.Count]);
+        animalManager.animalsSoldLevel3 = new List<int>(new int[Datas.AnimalNames.Count]);
         animalManager.colorBonus = false;
         _farmer = FindObjectOfType(typeof(Farmer)) as Farmer;
 
@@ -145,11 +145,11 @@ public class Player : MonoBehaviour
     public void Init()
     {
         _newFarm = true;
-        EventsActiveDate = new List<DateTime?>(new DateTime?[35]);
-        EventsDayLeft = new List<int>(new int[35]);
-        ObjectivesStatus = new List<int>(new int[56]);
+        EventsActiveDate = new List<DateTime?>(new DateTime?[Datas.EventTitles.Count]);
+        EventsDayLeft = new List<int>(new int[Datas.EventTitles.Count]);
+        ObjectivesStatus = new List<int>(new int[Datas.BonusDescriptions.Count]);
         DidacticielMessagesDisplayed = new List<int>(new int[Datas.DidacticielMessage.Count]);
-        ProductionRecolted = new List<int>(new int[5]);
+        ProductionRecolted = new List<int>(new int[Datas.ProductionNames.Count]);
 
         // RealTime is set by RegisterPlayer after this call.
         if (GameManager.Instance.RealTimeGame)
@@ -164,7 +164,7 @@ public class Player : MonoBehaviour
 
         // The intro tutorial feeds and washes animals[0].
         AnimalManager.Instance.addAnimal(Animal.Type.Compso, LocalizationManager.Instance.GetString(Datas.AnimalDefaultNames[0]), 1, 0);
-        MenuManager.Instance.OpenTutorialWindow(LocalizationManager.Instance.GetString(Datas.texts[0]), 0, false, 2, intro: true);
+        MenuManager.Instance.OpenTutorialWindow(LocalizationManager.Instance.GetString(Datas.texts[0]), 0, false, 2, true);
         EventManager.Instance.FirstTimeEvent();
         EventUpdate = true;
         PlayStartAnim = true;
@@ -376,7 +376,7 @@ public class Player : MonoBehaviour
 
     public void AddDirt()
     {
-        _dirtPercentage = Math.Min(1f, _dirtPercentage + 0.05f);
+        _dirtPercentage = Mathf.Min(1f, _dirtPercentage + 0.05f);
     }
 
     public void RotateNewspaper(int eventNumber)

@@ -53,7 +53,7 @@ public class EconomyTests
 	}
 
 	[Fact]
-	public void TheFairRefusesABuyTheMoneyTheFarmOrTheDemoCannotTake()
+	public void TheFairRefusesABuyTheMoneyOrTheFarmCannotTake()
 	{
 		Player player = Farm();
 		const string compsoBuy = "Button 371 550 140 48 style=HayLongButtonDry \"Buy\"";
@@ -64,15 +64,8 @@ public class EconomyTests
 		Assert.Contains(compsoBuyInactive, GameRun.Screen);
 		Assert.DoesNotContain("\"Colour\"", GameRun.Screen);
 		player.currentMoney = 500;
-
-		player.currentXPLevel = GameManager.Instance.levelMaxDemo + 1;
-		GameRun.Do("wait 1", "click 441 574", "wait 1");
-		Assert.Contains(compsoBuyInactive, GameRun.Screen);
-		GameManager.Instance.IsDemo = false;
 		GameRun.Do("wait 1");
 		Assert.Contains(compsoBuy, GameRun.Screen);
-		GameManager.Instance.IsDemo = true;
-		player.currentXPLevel = 1;
 
 		AnimalManager.Instance.maxAnimals = 1;
 		GameRun.Do("wait 1", "click 441 574", "wait 3");

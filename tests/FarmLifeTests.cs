@@ -190,24 +190,6 @@ public class FarmLifeTests
 	}
 
 	[Fact]
-	public void TappingAProductIconPutsItInTheStock()
-	{
-		Animal compso = ToFarm();
-		compso.HourCounter = 0f;
-		compso.HoursBeforeUpgrade = 11;
-		Hours(1.5f);
-		// The icon rises over the Compso, then waits on the farm to be tapped.
-		GameRun.Do("click " + CenterOf("style=RightArrow"), "wait 4.5");
-		Assert.Single(GameRun.Screen.Split('\n'), l => l.StartsWith("Button") && l.EndsWith("[ProductionTextures1]"));
-
-		GameRun.Do("click ProductionTextures1");
-		Assert.Equal(1, GameRun.Player.Inventory.Production[1]);
-		Assert.Equal(1, GameRun.Player.ProductionRecolted[1]);
-		Assert.Equal("Collect", GameRun.Player.MusicManager.ExternalSource.clip.name);
-		Assert.Empty(Drawn("ProductionTextures1"));
-	}
-
-	[Fact]
 	public void TheClockRunsAtTheChosenSpeedThroughDaysNightsAndSeasonsUnderTheTopBar()
 	{
 		Animal compso = ToFarm();

@@ -299,8 +299,12 @@ public class GoalsEventsTests
 		GameRun.Do("click 640 400", "wait 0.5", "click 1188 66");
 		WaitUntil(() => GuideText() != null, 20);
 		Assert.Equal("Your Compso has given milk! Tap the icon to collect it.", GuideText());
-		// The milk flies from the Compso to where it can be picked up.
+		// The milk flies from the Compso to where it can be picked up; a tap puts it in the stock.
 		GameRun.Do("click 640 400", "wait 4", "click ProductionTextures1", "wait 0.5");
+		Assert.Equal(1, GameRun.Player.Inventory.Production[1]);
+		Assert.Equal(1, GameRun.Player.ProductionRecolted[1]);
+		Assert.Equal("Collect", GameRun.Player.MusicManager.ExternalSource.clip.name);
+		Assert.DoesNotContain("[ProductionTextures1]", GameRun.Screen);
 		Assert.Equal("Now let's sell it. Tap the shop button.", GuideText());
 
 		GameRun.Do("click 640 400", "wait 0.5", "click ShopTexture", "wait 0.5");

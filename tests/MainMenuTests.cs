@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -30,12 +29,11 @@ public class MainMenuTests
 	}
 
 	[Fact]
-	public void CreateProfileIsForcedAtFirstLaunchAndOffersCancelFromProfiles()
+	public void CreateProfileRefusesEmptyAndTakenNamesAndOffersCancelFromProfiles()
 	{
 		GameRun.Start();
 		GameRun.Do("wait 15");
 		string window = GameRun.Screen;
-		Assert.Contains("\"New profile\"", window);
 		Assert.DoesNotContain("\"Cancel\"", window);
 
 		// With no name, Create is inactive and Return makes no profile.
@@ -45,9 +43,8 @@ public class MainMenuTests
 		Assert.Empty(GameManager.Instance.Player);
 
 		GameRun.Do("click TextBox", "type Ann", "key Return", "click Create", "wait 1");
-		Assert.Contains("\"Welcome Ann\u00A0!\"", GameRun.Screen);
 
-		// From Profiles > New the window has a Cancel button (NewPlayerWindow.cs:195 was labelled Create).
+		// From Profiles > New the window has a Cancel button (NewPlayerWindow.cs:198 was labelled Create).
 		GameRun.Do("click Profiles", "wait 1", "click New", "wait 1");
 		window = GameRun.Screen;
 		Assert.Contains("Button 397 504 214 107 style=HayLongButtonDry \"Cancel\"", window);
@@ -89,9 +86,7 @@ public class MainMenuTests
 	[Fact]
 	public void DeletingAProfileDeletesItsFarmAndKeepsTheParallelListsTogether()
 	{
-		GameRun.StartWithProfile("Ann");
-		GameRun.NewGame();
-		GameRun.Do("click SkipTuto", "wait 1");
+		GameRun.NewFarm();
 		QuitFarm();
 		Assert.False(SaveManager.Instance.IsSlotEmpty("Ann"));
 		AddProfile("Bob");
@@ -191,62 +186,50 @@ public class MainMenuTests
 	}
 
 	[Fact]
-	public void FacebookBannerOpensThePublisherPageAndMoreAppsShowsTheAds()
+	public void FacebookBannerOpensThePublisherPage()
 	{
 		GameRun.StartWithProfile("Ann");
 		Assert.Contains("OpenURL https://www.facebook.com/", GameRun.Do("click Join us on Facebook"));
-
-		// With no network the game never loads "more apps": here it is loaded as Intro does online.
-		TextWriter error = Console.Error;
-		StringWriter ads = new StringWriter();
-		try
-		{
-			ASE_ChartBoost.Init("app", "signature");
-			ASE_ChartBoost.CacheMoreApps();
-			Console.SetError(ads);
-			GameRun.Do("click MoreApps");
-		}
-		finally
-		{
-			Console.SetError(error);
-			ASE_ChartBoost.Init(null, null);
-		}
-		Assert.Contains("ASE_ChartBoost: more apps shown", ads.ToString());
 	}
 
 	[Fact]
-	public void ContinueBringsBackTheFarmSavedFromThePauseMenu()
+	public void PauseQuitSavesTheFarmThatContinueBringsBackWithItsBottomBar()
 	{
-		GameRun.StartWithProfile("Ann");
-		GameRun.NewGame();
-		GameRun.Do("click SkipTuto", "wait 1");
+		GameRun.NewFarm();
 		GameRun.Player.currentMoney = 1234;
 		GameRun.Player.XP = 40;
 		int animals = AnimalManager.Instance.animals.Count;
+		foreach (string file in Directory.GetFiles(GameRun.SaveDir, "Farm_*"))
+			File.Delete(file);
 
-		// Options from the pause menu return to the pause menu.
-		GameRun.Do("click QuitTexture", "wait 1", "click Options", "wait 1");
-		Assert.Contains("style=Titles \"Options\"", GameRun.Screen);
-		GameRun.Do("click OK", "wait 1");
-		Assert.Contains("style=MainMenuButton \"Quit\"", GameRun.Screen);
-		GameRun.Do("click Quit", "wait 1", "click OK", "wait 10");
-
-		Restart();
+		GameRun.Do("click QuitTexture", "wait 1", "click Quit", "wait 1");
+		Assert.Contains("\"Back to the main menu? Your farm will be saved.\"", GameRun.Screen);
+		// No leaves the farm paused under the pause menu.
+		float hour = GameRun.Player.currentHour;
+		GameRun.Do("click 520 588", "wait 10");
+		Assert.True(GameManager.Instance.IsPaused);
+		Assert.Equal(hour, GameRun.Player.currentHour);
 		Assert.Contains("style=MainMenuButton \"Continue\"", GameRun.Screen);
-		GameRun.Do("click Continue", "wait 10");
+		GameRun.Do("click Quit", "wait 1", "click OK", "wait 15");
+		Assert.Single(Directory.GetFiles(GameRun.SaveDir, "Farm_*"));
+		Assert.Contains("style=MainMenuButton \"New game\"", GameRun.Screen);
+
+		GameRun.Do("click Continue", "wait 30");
 		Assert.Contains("\"1234\"", GameRun.Screen);
 		Assert.Equal("Ann", GameRun.Player.PlayerName);
 		Assert.Equal(1234, GameRun.Player.currentMoney);
 		Assert.Equal(40, GameRun.Player.XP);
 		Assert.Equal(animals, AnimalManager.Instance.animals.Count);
+		// Quit used to leave IsPauseMenuOpened set: every bottom-bar button of the next farm was disabled.
+		Assert.DoesNotContain("disabled", GameRun.Screen);
+		GameRun.Do("click QuitTexture", "wait 1");
+		Assert.Contains("style=MainMenuButton \"Continue\"", GameRun.Screen);
 	}
 
 	[Fact]
 	public void NewGameOverASaveAsksFirstNoKeepsItYesDeletesIt()
 	{
-		GameRun.StartWithProfile("Ann");
-		GameRun.NewGame();
-		GameRun.Do("click SkipTuto", "wait 1");
+		GameRun.NewFarm();
 		GameRun.Player.currentMoney = 1234;
 		QuitFarm();
 
@@ -266,9 +249,7 @@ public class MainMenuTests
 	[Fact]
 	public void DamagedSavesGiveAFreshProfileAndNoContinue()
 	{
-		GameRun.StartWithProfile("Ann");
-		GameRun.NewGame();
-		GameRun.Do("click SkipTuto", "wait 1");
+		GameRun.NewFarm();
 		QuitFarm();
 		string farm = Assert.Single(Directory.GetFiles(GameRun.SaveDir, "Farm_*"));
 

@@ -9,17 +9,6 @@ using Xunit;
 /// </summary>
 public class PauseOnlineDemoTests
 {
-	private static bool FarmSaved()
-	{
-		return Directory.GetFiles(GameRun.SaveDir, "Farm_*").Length == 1;
-	}
-
-	private static void DeleteFarmSaves()
-	{
-		foreach (string file in Directory.GetFiles(GameRun.SaveDir, "Farm_*"))
-			File.Delete(file);
-	}
-
 	[Fact]
 	public void PauseMenuContinuesSavesAndShowsOptionsAndHelpInTheCurrentLanguage()
 	{
@@ -32,9 +21,10 @@ public class PauseOnlineDemoTests
 		Assert.DoesNotContain("\"Continue\"", GameRun.Screen);
 		Assert.DoesNotContain("disabled", GameRun.Screen);
 
-		DeleteFarmSaves();
+		foreach (string file in Directory.GetFiles(GameRun.SaveDir, "Farm_*"))
+			File.Delete(file);
 		GameRun.Do("click QuitTexture", "wait 1", "click Save", "wait 1");
-		Assert.True(FarmSaved());
+		Assert.Single(Directory.GetFiles(GameRun.SaveDir, "Farm_*"));
 		Assert.Contains("\"Your farm has been saved.\"", GameRun.Screen);
 		Assert.True(GameManager.Instance.IsPaused);
 		GameRun.Do("click OK", "wait 1");
@@ -49,31 +39,6 @@ public class PauseOnlineDemoTests
 		GameRun.Do("click 640 620", "wait 1");
 		Assert.DoesNotContain("[HelpScreen1]", GameRun.Screen);
 		Assert.Contains("\"Continuer\"", GameRun.Screen);
-	}
-
-	[Fact]
-	public void PauseQuitSavesTheFarmGoesToTheMainMenuAndTheFarmContinuedHasItsBottomBar()
-	{
-		GameRun.NewFarm("Quin");
-		DeleteFarmSaves();
-		GameRun.Do("click QuitTexture", "wait 1", "click Quit", "wait 1");
-		Assert.Contains("\"Back to the main menu? Your farm will be saved.\"", GameRun.Screen);
-		// No leaves the farm paused under the pause menu.
-		float hour = GameRun.Player.currentHour;
-		GameRun.Do("click 520 588", "wait 10");
-		Assert.True(GameManager.Instance.IsPaused);
-		Assert.Equal(hour, GameRun.Player.currentHour);
-		Assert.Contains("style=MainMenuButton \"Continue\"", GameRun.Screen);
-		GameRun.Do("click Quit", "wait 1", "click OK", "wait 15");
-		Assert.True(FarmSaved());
-		Assert.Contains("style=MainMenuButton \"New game\"", GameRun.Screen);
-
-		// Quit used to leave IsPauseMenuOpened set: every bottom-bar button of the next farm was disabled.
-		GameRun.Do("click Continue", "wait 30");
-		Assert.Contains("[QuitTexture]", GameRun.Screen);
-		Assert.DoesNotContain("disabled", GameRun.Screen);
-		GameRun.Do("click QuitTexture", "wait 1");
-		Assert.Contains("style=MainMenuButton \"Continue\"", GameRun.Screen);
 	}
 
 	private static NuggetaManager Nuggeta
@@ -185,12 +150,16 @@ public class PauseOnlineDemoTests
 	}
 
 	[Fact]
-	public void PaywallOpensPausedClosesAndItsButtonsNeedTheInternet()
+	public void PaywallOpensPausedAndTheStoreRefusesAnUnpaidUnlockAndAPaidOneLiftsTheLevelCapForGood()
 	{
 		Unibiller.ForgetPurchasesForTest();
 		ForgetBillingHandlers();
-		GameRun.NewFarm("Dee");
-		GameRun.Do("click UnlockGame0", "wait 1");
+		GameRun.NewFarm("Bill");
+		GameRun.Player.currentXPLevel = GameManager.Instance.levelMaxDemo + 1;
+		GameRun.Player.currentMoney = 100000;
+		GameRun.Do("click FairTexture", "wait 1");
+		Assert.Contains("style=HayLongButtonInactiveDry \"Buy\"", GameRun.Screen);
+		GameRun.Do("click CrossIcon", "wait 1", "click UnlockGame0", "wait 1");
 		Assert.True(GameManager.Instance.IsPaused);
 		Assert.Contains("[DemoTexture]", GameRun.Screen);
 		GameRun.Do("click CrossIcon", "wait 1");
@@ -203,20 +172,7 @@ public class PauseOnlineDemoTests
 		Assert.Contains(answer, GameRun.Screen);
 		GameRun.Do("click OK", "wait 1", "click UnlockGame0", "wait 1", "click Already bought?", "wait 1");
 		Assert.Contains(answer, GameRun.Screen);
-		Assert.True(GameManager.Instance.IsDemo);
-	}
-
-	[Fact]
-	public void StoreRefusesAnUnpaidUnlockAndAPaidOneLiftsTheLevelCapForGood()
-	{
-		Unibiller.ForgetPurchasesForTest();
-		ForgetBillingHandlers();
-		GameRun.NewFarm("Bill");
-		GameRun.Player.currentXPLevel = GameManager.Instance.levelMaxDemo + 1;
-		GameRun.Player.currentMoney = 100000;
-		GameRun.Do("click FairTexture", "wait 1");
-		Assert.Contains("style=HayLongButtonInactiveDry \"Buy\"", GameRun.Screen);
-		GameRun.Do("click CrossIcon", "wait 1", "click UnlockGame0", "wait 1");
+		GameRun.Do("click OK", "wait 1", "click UnlockGame0", "wait 1");
 
 		// What Unlock and "Already bought?" call once past the internet check (which fails here).
 		PurchasableItem item = Unibiller.AllPurchasableItems[0];

@@ -52,7 +52,7 @@ namespace UnityEngine
 		{
 			var passed = new List<AnimationEvent>();
 			if (!playing || clip == null) return passed;
-			float now = System.Math.Min(time, length);
+			float now = Mathf.Min(time, length);
 			foreach (AnimationEvent e in clip.events) if (e.time > m_Sampled && e.time <= now) passed.Add(e);
 			m_Sampled = now;
 			return passed;
