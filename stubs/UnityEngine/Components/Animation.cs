@@ -66,10 +66,8 @@ namespace UnityEngine
 
 		/// <summary>The default clip, played by Play().</summary>
 		public AnimationClip clip { get; set; }
-		/// <summary>Plays the default clip once the object is in the scene.</summary>
-		public bool playAutomatically { get; set; } = true;
-
-		internal override void OnAwake() { EngineHost.animations.Add(this); if (playAutomatically) Play(); }
+		/// <summary>Plays the default clip once the object is in the scene (Unity's playAutomatically).</summary>
+		internal override void OnAwake() { EngineHost.animations.Add(this); Play(); }
 
 		/// <summary>Each frame: sends the events passed to the object's scripts, with intParameter to a method taking an int.</summary>
 		internal void SendEvents()
