@@ -82,9 +82,6 @@ public static partial class Scenes
 		menuMusic.clip = Art.Clip("MusicIntro", 120f);
 		menuMusic.loop = true;
 
-		// OptionsMenu sets the volume of "Music" on OK, in the main menu too.
-		new GameObject("Music").AddComponent<AudioSource>();
-
 		GameObject menuSounds = new GameObject("SoundMenuManager");
 		SoundMenuManager sounds = menuSounds.AddComponent<SoundMenuManager>();
 		sounds.OtherEventSource = menuSounds.AddComponent<AudioSource>();

@@ -1053,6 +1053,7 @@ public class Animal : MonoBehaviour
 	
 	public virtual void Cure(int foodToGive)
 	{
+		int curedBefore = AnimalManager.Instance.numberAnimalCured;
 		// The range bound here is Consumables.Count - numberFoods, not numberFoods as in Feed.
 		// Exactly that index cures any animal and vaccinates it.
 		if(foodToGive < GameManager.Instance.CurrentPlayer.Inventory.Consumables.Count - Datas.numberFoods)
@@ -1075,8 +1076,8 @@ public class Animal : MonoBehaviour
 			DiseaseDisplay(-1);
 			Vaccinated = true;
 		}
-		// Every tenth cure gives a bonus item.
-		if(AnimalManager.Instance.numberAnimalCured % 10 == 0 && AnimalManager.Instance.numberAnimalCured != 0)
+		// Every tenth cure gives a bonus item, once: a call that cures nothing gives none.
+		if(AnimalManager.Instance.numberAnimalCured % 10 == 0 && AnimalManager.Instance.numberAnimalCured != curedBefore)
 		{
 			GameManager.Instance.CurrentPlayer.Inventory.ConsumablesBonus[4]++;
 			GameManager.Instance.CurrentPlayer.Inventory.BonusActive[4] = true;

@@ -49,14 +49,14 @@ public class AnimalJauges : MonoBehaviour {
 			} else {
 				if( foodValue != AnimalManager.Instance.SelectedAnimal.food) {
 					if( foodValue > AnimalManager.Instance.SelectedAnimal.food ) {
-						// The step is proportional to the displayed value, so a value of 0 never
-						// rises. The clamp stops overshoot past the target.
+						// A fall is proportional to the displayed value, a rise to the target, so a
+						// value of 0 rises too. The clamp stops overshoot past the target.
 						foodValue -= foodValue*Time.deltaTime;
 						if( foodValue < AnimalManager.Instance.SelectedAnimal.food ) {
 							foodValue = AnimalManager.Instance.SelectedAnimal.food;
 						}
 					} else {
-						foodValue += foodValue*Time.deltaTime;
+						foodValue += AnimalManager.Instance.SelectedAnimal.food*Time.deltaTime;
 						if( foodValue > AnimalManager.Instance.SelectedAnimal.food ) {
 							foodValue = AnimalManager.Instance.SelectedAnimal.food;
 						}
@@ -69,7 +69,7 @@ public class AnimalJauges : MonoBehaviour {
 							happinessValue = AnimalManager.Instance.SelectedAnimal.happiness;
 						}
 					} else {
-						happinessValue += happinessValue*Time.deltaTime;
+						happinessValue += AnimalManager.Instance.SelectedAnimal.happiness*Time.deltaTime;
 						if( happinessValue > AnimalManager.Instance.SelectedAnimal.happiness ) {
 							happinessValue = AnimalManager.Instance.SelectedAnimal.happiness;
 						}

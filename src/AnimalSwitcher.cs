@@ -60,9 +60,8 @@ public class AnimalSwitcher : MonoBehaviour {
 
 		
 		int inactiveAnimal = 0;
-		// Inactive animals are only counted with one or no animals. Arrows are enabled for several
-		// animals, or for one active animal.
-		if(AnimalManager.Instance.animals.Count <= 1)
+		// Arrows are enabled while at least one animal is active, so the skip loops below find one.
+		if(AnimalManager.Instance.animals.Count > 0)
 		{
 			for(int x = 0 ; x < AnimalManager.Instance.animals.Count; ++x)
 			{
@@ -74,9 +73,7 @@ public class AnimalSwitcher : MonoBehaviour {
 			}
 
 		}
-		if( AnimalManager.Instance.animals.Count > 1 || 
-		   (AnimalManager.Instance.animals.Count == 1 &&
-			inactiveAnimal == 0))
+		if( inactiveAnimal < AnimalManager.Instance.animals.Count )
 		{
 			// Labels draw the arrows without taking clicks while paused or while a message is up.
 			if( GameManager.Instance.IsPaused || MenuManager.Instance.MessageDisplayed )

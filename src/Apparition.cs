@@ -90,6 +90,7 @@ public class Apparition : MonoBehaviour
 	// -----------------------
 	public void Deactivate ()
 	{
+		_activated = false;
 		_deactivated = true;
 	}
 }

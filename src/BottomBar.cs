@@ -413,7 +413,8 @@ public class BottomBar : MonoBehaviour
                             // drag starts as soon as the button is pressed.
                             if (DisplayDragIcon(rectIcon, iconsTextures[j]))
                             {
-                                MenuManager.Instance.ClicButton();
+                                if (_draggedTexture != _DraggedTextures[Datas.numberFoods + Datas.numberFoodsBonus + j - 1])
+                                    MenuManager.Instance.ClicButton();
 
                                 if (isTutorialIntro)
                                     isTutorialIntro = false;
@@ -513,7 +514,7 @@ public class BottomBar : MonoBehaviour
                                 }
                             }
                             // The stock label is drawn only once the icon is at full size.
-                            if (rectIcon.height == _guiRatioHeight)
+                            if (ratio == 1f)
                                 DisplayNumberStock(rectIcon, NumberConsumable[j - 1]);
                         }
                         else
@@ -527,7 +528,7 @@ public class BottomBar : MonoBehaviour
                             }
 
                             DisplayIcon(rectIcon, iconsTextures[j], true, false);
-                            if (rectIcon.height == _guiRatioHeight)
+                            if (ratio == 1f)
                                 DisplayNumberStock(rectIcon, NumberConsumable[j - 1]);
                         }
                         if (Event.current.type == EventType.MouseDown)

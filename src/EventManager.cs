@@ -314,7 +314,7 @@ public class EventManager
                                         {
                                             if (GameManager.Instance.CurrentPlayer.currentDay == 3)
                                             {
-                                                GameManager.Instance.CurrentPlayer.EventsActiveDate[i] = new DateTime(GameManager.Instance.CurrentPlayer.EventsActiveDate[i].Value.Year, GameManager.Instance.CurrentPlayer.EventsActiveDate[i].Value.Month + 1, 1);
+                                                GameManager.Instance.CurrentPlayer.EventsActiveDate[i] = new DateTime(GameManager.Instance.CurrentPlayer.EventsActiveDate[i].Value.Year, GameManager.Instance.CurrentPlayer.EventsActiveDate[i].Value.Month, 1).AddMonths(1);
                                             }
                                             else if (GameManager.Instance.CurrentPlayer.currentDay == 2)
                                             {
@@ -322,7 +322,7 @@ public class EventManager
                                             }
                                             else if (counter != 3)
                                             {
-                                                GameManager.Instance.CurrentPlayer.EventsActiveDate[i] = new DateTime(GameManager.Instance.CurrentPlayer.EventsActiveDate[i].Value.Year, GameManager.Instance.CurrentPlayer.EventsActiveDate[i].Value.Month + 1, counter++);
+                                                GameManager.Instance.CurrentPlayer.EventsActiveDate[i] = new DateTime(GameManager.Instance.CurrentPlayer.EventsActiveDate[i].Value.Year, GameManager.Instance.CurrentPlayer.EventsActiveDate[i].Value.Month, counter++).AddMonths(1);
                                             }
                                             continue;
                                         }
@@ -379,11 +379,11 @@ public class EventManager
                 //If the event is at the time he is supposed to be done remove him from the running event lists
                 if (GameManager.Instance.CurrentPlayer.EventsDayLeft[currentEvent[i].eventNumber] == 0)
                 {
-                    // Ending reverses the effect applied at start. Setting -1 and a null date
-                    // marks the event as finished, so the load logic does not relaunch it.
+                    // Ending reverses the effect applied at start. Setting -1 marks the event as
+                    // finished, so the load logic does not relaunch it. Its start date stays until
+                    // the wait-after period below clears it and sets the count back to 0.
                     EventLauncher(currentEvent[i].eventNumber, false);
                     GameManager.Instance.CurrentPlayer.EventsDayLeft[currentEvent[i].eventNumber] = -1;
-                    GameManager.Instance.CurrentPlayer.EventsActiveDate[currentEvent[i].eventNumber] = null;
                     currentEvent.RemoveAt(i);
                     i--;
                 }

@@ -138,8 +138,12 @@ public class LocalizationManager
                     continue;
                 }
                                                                 
-                // The first column must be an exact LocalizationID name. An unknown name throws
-                // and stops the rest of the file from loading.
+                // The first column must be an exact LocalizationID name. A line with an unknown
+                // name is skipped, so the rest of the file still loads.
+                if (!Enum.IsDefined(typeof(LocalizationID), words[0]))
+                {
+                    continue;
+                }
                 LocalizationID id = (LocalizationID) Enum.Parse(typeof(LocalizationID),  words[0]);
 
                 // On duplicate IDs the first line wins.

@@ -86,10 +86,12 @@ public class Music : MonoBehaviour
 	private void	Update()
 	{
 		MusicBackSource.volume = GameManager.Instance.MusicVolume;
-		// Volumes are reset from the settings every frame, so the fade steps below always start
-		// from the settings volume, not from their own last value.
-		AmbianceNightSource.volume = GameManager.Instance.FxVolume;
-		AmbianceDaySource.volume = GameManager.Instance.FxVolume;
+		// Volumes follow the settings every frame, but an ambience that fades out goes down from
+		// its own last value until it reaches 0 and stops.
+		if (_fadeOutNight == false)
+			AmbianceNightSource.volume = GameManager.Instance.FxVolume;
+		if (_fadeOutDay == false)
+			AmbianceDaySource.volume = GameManager.Instance.FxVolume;
 		OneShot.volume = GameManager.Instance.FxVolume;
 		TutorialSource.volume = GameManager.Instance.FxVolume;
 		OtherEventSource.volume = GameManager.Instance.FxVolume;

@@ -89,6 +89,7 @@ public class NightChanger : MonoBehaviour {
 			else
 			{
 				_currentColor = NightColor;
+				_nightFactor = 1;
 			}
 		}
 		

@@ -499,9 +499,8 @@ public class NuggetaManager : MonoBehaviour
     /// </summary>	
     public void SavePlayer()
 	{
-		// Unlike LogIn this does not check the plug, so it relies on ConnectedPlayer only being
-		// set while a plug exists.
-		if (ConnectedPlayer != null)
+		// ConnectedPlayer stays set after ConnectionFail drops the plug, so both are checked.
+		if (nuggetaPlug != null && ConnectedPlayer != null)
 		{
 			nuggetaPlug.savePlayerProfile(ConnectedPlayer);
 		}
@@ -536,8 +535,8 @@ public class NuggetaManager : MonoBehaviour
     public void SaveGame()
     {
 		// Game is null until a load succeeds and again after logout, so saving before then does
-		// nothing.
-		if (Game != null)
+		// nothing. It stays set after ConnectionFail drops the plug.
+		if (nuggetaPlug != null && Game != null)
 		{
 			nuggetaPlug.saveGame(Game);
 		}
@@ -731,9 +730,8 @@ public class NuggetaManager : MonoBehaviour
     /// </summary>	
     void OnApplicationQuit()
     {
-        // The plug is stopped only when the connection became ready; after ConnectionFail it is
-        // already null.
-        if (nuggetaPlug != null && IsReady)
+        // A started plug is stopped, ready or not; after ConnectionFail it is already null.
+        if (nuggetaPlug != null)
         {
             nuggetaPlug.stop();
         }

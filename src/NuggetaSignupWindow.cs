@@ -138,11 +138,11 @@ public class NuggetaSignupWindow : MonoBehaviour
 				                          				  						_height*0.15f),
 				                          				  	login, 15, _skin.textField );
 				
-				password						= GUI.TextField(	new Rect( (Screen.width - _width*0.2f) /2,
+				password						= GUI.PasswordField(	new Rect( (Screen.width - _width*0.2f) /2,
 				                            				  					(Screen.height/2),
 				                            				  					_width*0.5f,
 				                            				  					_height*0.15f),
-				                            				password, 15, _skin.textField  );
+				                            				password, '*', 15, _skin.textField  );
 			}
 			
 			if(_createAccount)
@@ -156,11 +156,10 @@ public class NuggetaSignupWindow : MonoBehaviour
 					if ( (Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.Return) 
 						|| GUI.Button( new Rect(	Screen.width*1/2 - _width*30f/100f, pos.y + _height*0.8f,
 			                          				buttonSize*2.5f, buttonSize),
-			            					LocalizationManager.Instance.GetString(LocalizationID.LANG_LOGIN), _skin.GetStyle("HayLongButton" + season) ) )
+			            					LocalizationManager.Instance.GetString(LocalizationID.LANG_SIGNUP), _skin.GetStyle("HayLongButton" + season) ) )
 					{
-						// In signup mode the submit button is labelled with the login string but
-						// calls SignUp. Nothing here sets _createAccount back to false, so signup
-						// mode lasts until this component is destroyed.
+						// Nothing here sets _createAccount back to false, so signup mode lasts
+						// until this component is destroyed.
 						_nuggetaManager.SignUp(login, password);
 					}
 				}
@@ -168,7 +167,7 @@ public class NuggetaSignupWindow : MonoBehaviour
 				{
 					GUI.Label(  new Rect(		Screen.width*1/2 - _width*30f/100f, pos.y + _height*0.8f,
 			                            		buttonSize*2.5f, buttonSize),
-			            		LocalizationManager.Instance.GetString(LocalizationID.LANG_LOGIN), _skin.GetStyle("HayLongButtonInactive" + season) );
+			            		LocalizationManager.Instance.GetString(LocalizationID.LANG_SIGNUP), _skin.GetStyle("HayLongButtonInactive" + season) );
 				}
 				
 				// The Cancel button sits at the centre, right of the submit button at -30%. In

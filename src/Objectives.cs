@@ -2390,11 +2390,11 @@ public class Objectives : MonoBehaviour {
         // Selects the new animal in the switcher by its position in the animal list, so the
         // switcher lands on it.
         Animal newAnimal = AnimalManager.Instance.addAnimal(Animal.Type.TrexGirl, LocalizationManager.Instance.GetString(LocalizationID.LANG_ANIM_TREXGIRL), 2, 0);
+        cameraPosition = GameObject.Find("CameraTarget").transform.position;
         Camera.main.GetComponent<CameraController>().forceFocusEvenPause = true;
         Camera.main.GetComponent<CameraController>().FocusWithInterpolation(newAnimal.transform.position);
         GameManager.Instance.CurrentPlayer.AnimalSwitcher._navigationIndex = AnimalManager.Instance.animals.FindIndex(x => x == newAnimal);
-        // focusBonus is set without saving cameraPosition, so closing the dialog returns to
-        // whatever position was stored last, or zero.
+        // Closing the dialog returns the camera to cameraPosition, saved above.
         focusBonus = true;
         foreach (Animal animal in AnimalManager.Instance.animals)
         {

@@ -371,8 +371,8 @@ public class OptionsMenu : BaseMenu
 		GameManager.Instance.HighQuality = _highQuality;
 		GameManager.Instance.HardwareCursor = _hardwareCursor;
 		
-		// Needs a GameObject named "Music"; this runs from the main menu as well.
-		AudioSource music = GameObject.Find("Music").GetComponent<AudioSource>();
+		// The same music object as the slider sets: "Music" in game, "MusicIntro" in the menus.
+		AudioSource music = GameObject.Find(IsInGame ? "Music" : "MusicIntro").GetComponent<AudioSource>();
 		music.volume = GameManager.Instance.MusicVolume;
 
         Screen.showCursor = _hardwareCursor;

@@ -194,6 +194,7 @@ public class ShopMenu : BaseMenuIngame
 		int indexSort = 0;
 
 		BuildingPricesSort.Sort();
+		buildingRealIndex.Clear();
 
 		for (int i = 0; i < Datas.numberBuildingsBonus; i++)
 		{
@@ -622,6 +623,7 @@ public class ShopMenu : BaseMenuIngame
 											previousIndex = 0;
 										Start();
 										_navigationIndex = previousIndex;
+										GUI.EndGroup();
 										return;
 									}
 									
@@ -699,6 +701,7 @@ public class ShopMenu : BaseMenuIngame
 													previousIndex = 0;
 												Start();
 												_navigationIndex = previousIndex;
+												GUI.EndGroup();
 												return;
 										}
 									}
@@ -775,6 +778,7 @@ public class ShopMenu : BaseMenuIngame
 												previousIndex = 0;
 											Start();
 											_navigationIndex = previousIndex;
+											GUI.EndGroup();
 											return;
 										}
 									}
@@ -1203,17 +1207,18 @@ public class ShopMenu : BaseMenuIngame
 		}
 		else if (itemIndex < Datas.FoodDesc.Count + _numberFoodBonus + Datas.MedicNames.Count + _numberMedecineBonus)
 		{
+			int itemType = Datas.ConsumablesBonusNames.IndexOf(itemToBuyNames[itemIndex]);
 			if (GameManager.Instance.CurrentPlayer.CurrentSeason == Datas.Seasons.Dry)
 			{
-				itemPrice = (int)((GameManager.Instance.CurrentPlayer.ItemPricesFactors[itemIndex - (Datas.FoodDesc.Count + _numberFoodBonus + Datas.MedicNames.Count)] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesDry[itemIndex - (Datas.FoodDesc.Count + _numberFoodBonus + Datas.MedicNames.Count)]);
+				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[itemType] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesDry[itemType]);
 			}
 			else if (GameManager.Instance.CurrentPlayer.CurrentSeason == Datas.Seasons.Wet)
 			{
-				itemPrice = (int)((GameManager.Instance.CurrentPlayer.ItemPricesFactors[itemIndex - (Datas.FoodDesc.Count + _numberFoodBonus + Datas.MedicNames.Count)] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesWet[itemIndex - (Datas.FoodDesc.Count + _numberFoodBonus + Datas.MedicNames.Count)]);
+				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[itemType] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesWet[itemType]);
 			}
 			else
 			{
-				itemPrice = (int)((GameManager.Instance.CurrentPlayer.ItemPricesFactors[itemIndex - (Datas.FoodDesc.Count + _numberFoodBonus + Datas.MedicNames.Count)] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesDry[itemIndex - (Datas.FoodDesc.Count + _numberFoodBonus + Datas.MedicNames.Count)]);
+				itemPrice = (int)((GameManager.Instance.CurrentPlayer.BonusItemPricesFactor[itemType] / 100f) * GameManager.Instance.CurrentPlayer.BonusItemPricesDry[itemType]);
 			}
 		}
 		else

@@ -605,8 +605,10 @@ public class TutorialWindow : MonoBehaviour {
         GameManager.Instance.DidacticielDisplay = false;
         MenuManager.Instance.MessageDisplayed = false;
         MenuManager.Instance.IsplayingIntroTuto = false;
-        // No null check on music here, unlike the other calls.
-        music.playDidacticielTic(false);
+        if (music)
+        {
+            music.playDidacticielTic(false);
+        }
 
         if(textNumber == Datas.texts.Count)
         {

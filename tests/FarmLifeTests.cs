@@ -79,6 +79,7 @@ public class FarmLifeTests
 		stock.BonusActive[0] = true;
 		stock.ConsumablesBonus[0] = 1;
 		GameRun.Do("wait 0.1");
+		Assert.Contains("\"x 1\"", GameRun.Screen); // the stocks still show with a bonus food listed
 		Drag("FoodTextures3", compso);
 		Assert.True(compso.BonusActivate);
 		Assert.Equal(new[] { 80, 100, 0 }, new[] { compso.food, compso.happiness, stock.ConsumablesBonus[0] });
@@ -266,6 +267,8 @@ public class FarmLifeTests
 		GameRun.Do("wait 0.5");
 		Assert.True(music.AmbianceNightSource.isPlaying);
 		Assert.Equal("AmbianceNight0", music.AmbianceNightSource.clip.name);
+		GameRun.Do("wait 2");
+		Assert.False(music.AmbianceDaySource.isPlaying); // the day ambience faded out
 
 		// Morning: the day ambience again, and the sunrise.
 		GameRun.Player.currentHour = 5.5f;
@@ -281,10 +284,14 @@ public class FarmLifeTests
 		Animal compso = ToFarm();
 		Animal velo = AnimalManager.Instance.addAnimal(Animal.Type.Velo, "Vic", 1, 0);
 		GameRun.Do("wait 0.1");
-		velo.food = 80;
-		velo.happiness = 30;
+		velo.food = 0;
+		velo.happiness = 0;
 		GameRun.Do("click " + CenterOf("style=RightArrow"), "wait 0.1");
 		Assert.Same(velo, AnimalManager.Instance.SelectedAnimal);
+		// Gauges shown empty rise to the values.
+		velo.food = 80;
+		velo.happiness = 30;
+		GameRun.Do("wait 1.5");
 		Assert.True((Gui(velo.transform.position + Vector3.up * 0.25f) - new Vector2(640, 400)).magnitude < 30f);
 		Assert.Contains("style=label \"Vic\"", GameRun.Screen);
 		Assert.Equal(239, Rect(Drawn("AnimalJaugesFoodFull")[0])[2]);

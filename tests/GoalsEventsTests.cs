@@ -188,7 +188,17 @@ public class GoalsEventsTests
 		Assert.False(GameManager.Instance.IsPaused);
 		FastForwardUntil(() => player.EventsDayLeft[news] == -1, 30);
 		Assert.Equal(before, Factors);
-		Assert.Null(player.EventsActiveDate[news]);
+
+		// Once its wait after (half a year from its start) is over, it can be drawn again.
+		Assert.Equal(new DateTime(2013, 1, 3), player.EventsActiveDate[news]);
+		// The other events' newspapers are closed as they come.
+		for (int n = 0; n < 20 && player.EventsDayLeft[news] != 0; n++)
+		{
+			FastForwardUntil(() => player.EventsDayLeft[news] == 0 || GameManager.Instance.IsPaused, 300);
+			GameRun.Do("wait 2", "click 640 400", "wait 0.2");
+		}
+		Assert.Equal(0, player.EventsDayLeft[news]);
+		Assert.Equal("8/1", Today);
 	}
 
 	[Fact]

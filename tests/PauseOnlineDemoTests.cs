@@ -97,7 +97,11 @@ public class PauseOnlineDemoTests
 
 		// The name field is at (787, 348), the password field at (787, 439).
 		string name = NewAccountName();
-		GameRun.Do("click Nuggeta", "wait 1", "click Sign up", "wait 1", "click 787 348", "type " + name, "click 787 439", "type pw1", "click Log in", "wait 1");
+		GameRun.Do("click Nuggeta", "wait 1", "click Sign up", "wait 1", "click 787 348", "type " + name, "click 787 439", "type pw1", "wait 1");
+		// The password is drawn masked, and the sign-up form's submit says what it does.
+		Assert.Contains("\"***\"", GameRun.Screen);
+		Assert.DoesNotContain("\"pw1\"", GameRun.Screen);
+		GameRun.Do("click Sign up", "wait 1");
 		Assert.True(Nuggeta.IsConnected);
 		Assert.Contains("\"Connected as\"", GameRun.Screen);
 		Assert.Contains("\"" + name + "\"", GameRun.Screen);

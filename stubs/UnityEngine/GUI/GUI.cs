@@ -77,7 +77,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>A click (or FocusControl) gives it the keyboard; it then takes typed characters, Backspace deletes.</summary>
-		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)
+		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return Field(position, text, (char)0, maxLength, style); }
+
+		/// <summary>A TextField drawn as maskChar repeated.</summary>
+		public static string PasswordField(Rect position, string password, char maskChar, int maxLength, GUIStyle style) { return Field(position, password, maskChar, maxLength, style); }
+
+		static string Field(Rect position, string text, char maskChar, int maxLength, GUIStyle style)
 		{
 			long id = GUIDispatch.NextId();
 			Event e = Event.current;
@@ -96,7 +101,7 @@ namespace UnityEngine
 					else if (e.character >= ' ' && e.character != (char)127) { text += e.character; e.Use(); }
 					break;
 				case EventType.Repaint:
-					GUIDispatch.Record("TextField", position, style, text, null);
+					GUIDispatch.Record("TextField", position, style, maskChar == 0 ? text : new string(maskChar, text.Length), null);
 					break;
 			}
 			return maxLength >= 0 && text.Length > maxLength ? text.Substring(0, maxLength) : text;
