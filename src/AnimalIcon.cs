@@ -75,7 +75,7 @@ public class AnimalIcon : MonoBehaviour {
 				}
 				// Shake starts once the timer falls below 90% of the total, which is 1.8 s of the
 				// 2 s.
-				if( _displayIconTime < (float)(_displayIconTimeTotal*9.0f)/10.0f 
+				if( _displayIconTime < (_displayIconTimeTotal*9.0f)/10.0f 
 					&& !_hasShaken ) {
 					_hasShaken = true;
 					_shakingTime = 1;
@@ -144,17 +144,17 @@ public class AnimalIcon : MonoBehaviour {
 					icon.y = Screen.height - screenPoint.y;
 				}
 				
-				var screenX = icon.y;
+				var screenY = icon.y;
 				// Rises from one to two icon heights as the timer runs down. With 2 s total and 1
 				// s left it is 1.5 heights.
-				screenX -= _guiRatioHeight * (2 - _displayIconTime / _displayIconTimeTotal);
+				screenY -= _guiRatioHeight * (2 - _displayIconTime / _displayIconTimeTotal);
 
 				GUI.depth = 0;
 				var previousColor = GUI.color;
 				GUI.color = new Color(1,1,1, _displayIconTime / (_displayIconTimeTotal * 0.6f));
 				GUI.DrawTexture(new Rect(
 					icon.x,
-					screenX,
+					screenY,
 					_guiRatioWidth, _guiRatioHeight), IngameAssets.ProductionTextures[ProductionToDisplay]);
 				GUI.color = previousColor;
 				
@@ -185,11 +185,11 @@ public class AnimalIcon : MonoBehaviour {
 		
 		var previousColor2 = GUI.color;
 		// Fades in over the first 10% of the time. At 1.9 s left alpha is 0.1/0.2 = 0.5.
-		if( _displayIconTime > (float)(_displayIconTimeTotal*9.0f)/10.0f ) {
+		if( _displayIconTime > (_displayIconTimeTotal*9.0f)/10.0f ) {
 			GUI.color = new Color(1,1,1, (_displayIconTimeTotal - _displayIconTime ) / (_displayIconTimeTotal * 0.1f));
-		} else if( _displayIconTime < (float)(_displayIconTimeTotal*0.6f) && (endDisease || endMood) ) {
+		} else if( _displayIconTime < (_displayIconTimeTotal*0.6f) && (endDisease || endMood) ) {
 			GUI.color = new Color(1,1,1, _displayIconTime / (_displayIconTimeTotal * 0.6f));
-		} else if(  _displayIconTime < (float)(_displayIconTimeTotal*0.6f) && MoodIcon < 0 && DiseaseIcon < 0) {
+		} else if(  _displayIconTime < (_displayIconTimeTotal*0.6f) && MoodIcon < 0 && DiseaseIcon < 0) {
 			GUI.color = new Color(1,1,1, _displayIconTime / (_displayIconTimeTotal * 0.6f));
 		}
 		

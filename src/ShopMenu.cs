@@ -653,7 +653,7 @@ public class ShopMenu : BaseMenuIngame
 										MenuManager.Instance.ClicButton();
 										
 										// Owning building 1 doubles the stock limit.
-										if (GameManager.Instance.CurrentPlayer.Inventory.Buildings[1] != null)
+										if (GameManager.Instance.CurrentPlayer.Inventory.Buildings[(int)Datas.Buildings.Hangar] != null)
 										{
 											maximum = GameManager.Instance.CurrentPlayer.maxItemNumber* 2;
 										}
@@ -725,7 +725,7 @@ public class ShopMenu : BaseMenuIngame
 									{
 										MenuManager.Instance.ClicButton();
 										
-										if (GameManager.Instance.CurrentPlayer.Inventory.Buildings[1] != null)
+										if (GameManager.Instance.CurrentPlayer.Inventory.Buildings[(int)Datas.Buildings.Hangar] != null)
 										{
 											maximum = GameManager.Instance.CurrentPlayer.maxItemNumber* 2;
 										}
@@ -1056,7 +1056,7 @@ public class ShopMenu : BaseMenuIngame
 			else
 			{
 				// POUR QUE LE JOUEUR NE VENDE PAS SON HANGAR S'IL A BEAUCOUP D'OBJETS
-				if (Datas.BuildingNames.FindIndex(delegate(LocalizationID b) { return b.Equals (itemToSellNames[item]); }) == 1 && GameManager.Instance.CurrentPlayer.Inventory.TotalIntemNumber() > GameManager.Instance.CurrentPlayer.maxItemNumber )
+				if (Datas.BuildingNames.FindIndex(delegate(LocalizationID b) { return b.Equals (itemToSellNames[item]); }) == (int)Datas.Buildings.Hangar && GameManager.Instance.CurrentPlayer.Inventory.TotalIntemNumber() > GameManager.Instance.CurrentPlayer.maxItemNumber )
 				{
 					GameManager.Instance.CurrentPlayer.BottomBar.CloseCurrentMenu();
 					MenuManager.Instance.OpenTutorialWindow(LocalizationManager.Instance.GetString(LocalizationID.LANG_ALL_CANT_SELL_HANGAR),0 , false, 2, false, true, true);
@@ -1067,11 +1067,11 @@ public class ShopMenu : BaseMenuIngame
 					// example, 251 becomes 125.
 					if (GameManager.Instance.CurrentPlayer.CurrentSeason == Datas.Seasons.Dry)
 					{
-						itemPrice = (int)(GameManager.Instance.CurrentPlayer.BuildingPricesDry[Datas.BuildingNames.FindIndex(delegate(LocalizationID b) { return b.Equals (itemToSellNames[item]); })] / 2);
+						itemPrice = GameManager.Instance.CurrentPlayer.BuildingPricesDry[Datas.BuildingNames.FindIndex(delegate(LocalizationID b) { return b.Equals (itemToSellNames[item]); })] / 2;
 					}
 					else
 					{												
-						itemPrice = (int)(GameManager.Instance.CurrentPlayer.BuildingPricesWet[Datas.BuildingNames.FindIndex(delegate(LocalizationID b) { return b.Equals (itemToSellNames[item]); })] / 2);
+						itemPrice = GameManager.Instance.CurrentPlayer.BuildingPricesWet[Datas.BuildingNames.FindIndex(delegate(LocalizationID b) { return b.Equals (itemToSellNames[item]); })] / 2;
 					}
 					GameManager.Instance.CurrentPlayer.Inventory.RemoveBuilding(Datas.BuildingNames.FindIndex(delegate(LocalizationID b) { return b.Equals (itemToSellNames[item]); }));
 					GameManager.Instance.CurrentPlayer.ChangeMoney(itemPrice);

@@ -40,13 +40,13 @@ public class StatisticAnimalMenu : MonoBehaviour
 		
 		// The close button style name is the skin style "HayButton" followed by the Dry season
 		// name, so that style must exist in the skin.
-		string currentMenu=Datas.Seasons.Dry.ToString();
+		string season=Datas.Seasons.Dry.ToString();
 		int height = Screen.height * 7 / 10;
 		
 		_StatisticLabelStyle = LocalizationManager.Instance.AdaptFont(_skin.GetStyle("StatisticLabel"),height / 31);
 		_StatisticLabelTable = LocalizationManager.Instance.AdaptFont(_skin.GetStyle("StatisticLabelTable"),height * 1 / 34);
-		_HayButtonStyle = LocalizationManager.Instance.AdaptFont(_skin.GetStyle("HayButton"+currentMenu),height*1 / 15);
-		_Titles = LocalizationManager.Instance.AdaptFont(_skin.GetStyle("Titles"),(int)(height * 1 / 18));
+		_HayButtonStyle = LocalizationManager.Instance.AdaptFont(_skin.GetStyle("HayButton"+season),height*1 / 15);
+		_Titles = LocalizationManager.Instance.AdaptFont(_skin.GetStyle("Titles"),height * 1 / 18);
 	}
 	
 	// Update is called once per frames

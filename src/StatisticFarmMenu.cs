@@ -29,14 +29,14 @@ public class StatisticFarmMenu : MonoBehaviour
 		CommonAssets commonAssets=GameManager.Instance.CommonAssets;
 		_skin=commonAssets.CommonMenuSkin;
 		
-		string currentMenu=Datas.Seasons.Dry.ToString();
+		string season=Datas.Seasons.Dry.ToString();
 		int height = Screen.height * 7 / 10;
 		
 		_StatisticLabelStyle = LocalizationManager.Instance.AdaptFont(_skin.GetStyle("StatisticLabel"),height / 23);
 		_StatisticLabelItalic = LocalizationManager.Instance.AdaptFont(_skin.GetStyle("StatisticLabelItalic"),height * 1 / 24);
 		_StatisticLabelItalic.alignment = TextAnchor.MiddleCenter;
-		_HayButtonStyle = LocalizationManager.Instance.AdaptFont(_skin.GetStyle("HayButton"+currentMenu),height*1 / 15);
-		_Titles = LocalizationManager.Instance.AdaptFont(_skin.GetStyle("Titles"),(int)(height * 1 / 18));
+		_HayButtonStyle = LocalizationManager.Instance.AdaptFont(_skin.GetStyle("HayButton"+season),height*1 / 15);
+		_Titles = LocalizationManager.Instance.AdaptFont(_skin.GetStyle("Titles"),height * 1 / 18);
 
 		// Totals are summed once when the panel opens, so harvests or sales made while it is open
 		// are not reflected.
