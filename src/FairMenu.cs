@@ -829,7 +829,7 @@ public class FairMenu : BaseMenuIngame
 			{
 				// The closure captures indexBuilding, so the building menu opens on the entry
 				// chosen when the warning was shown.
-				tW.Clicked += delegate(bool a) { 	GameManager.Instance.CurrentPlayer.BottomBar.OpenMenu(1, indexBuilding, true);	};
+				tW.Clicked += delegate(bool a) { 	GameManager.Instance.CurrentPlayer.BottomBar.OpenMenu((int)BOTTOMMENU.MARKET, indexBuilding, true);	};
 			}
 		}
 		return test;

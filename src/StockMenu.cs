@@ -11,8 +11,8 @@ public class StockMenu : BaseMenuIngame
 	Texture _tabBackRight;
 	Texture _tabBackLeft;
 	Texture _tabBackCenter;
-	GUISkin ev { get { return _skin; } set { _skin = value; } }
-	Texture eu { get { return _backgroundTexture; } }
+	GUISkin skin { get { return _skin; } set { _skin = value; } }
+	Texture background { get { return _backgroundTexture; } }
 	
 	List<LocalizationID> FoodsNamesTotal = new List<LocalizationID>();	
 	List<LocalizationID> FoodsDescTotal = new List<LocalizationID>();
@@ -47,7 +47,7 @@ public class StockMenu : BaseMenuIngame
 		
 		CommonAssets tAssets = GameManager.Instance.CommonAssets;
 		
-		ev = tAssets.CommonMenuSkin;
+		skin = tAssets.CommonMenuSkin;
 		
 		_currentMenu = 0;
 		
@@ -131,13 +131,13 @@ public class StockMenu : BaseMenuIngame
 		
 		// Integer math runs left to right. With a height of 1000 this gives 1000*6/10 = 600, then
 		// 600/33 = 18 px.
-		_Description = LocalizationManager.Instance.AdaptFont(ev.GetStyle("DescriptionLabel"),Screen.height*6/10*1/33);
-		_TitleName  = LocalizationManager.Instance.AdaptFont(ev.label,Screen.height*6/10*1/15);
-		_Titles	= LocalizationManager.Instance.AdaptFont(ev.GetStyle("Titles"),Screen.height*6/10*1/18);
+		_Description = LocalizationManager.Instance.AdaptFont(skin.GetStyle("DescriptionLabel"),Screen.height*6/10*1/33);
+		_TitleName  = LocalizationManager.Instance.AdaptFont(skin.label,Screen.height*6/10*1/15);
+		_Titles	= LocalizationManager.Instance.AdaptFont(skin.GetStyle("Titles"),Screen.height*6/10*1/18);
 		
 		
-		_Buy = LocalizationManager.Instance.AdaptFont(ev.GetStyle("HayLongButton" + seasonString),Screen.height*6/10*1/24);	
-		_HayButton = LocalizationManager.Instance.AdaptFont(ev.GetStyle("HayButton" + seasonString),Screen.height*1/30);
+		_Buy = LocalizationManager.Instance.AdaptFont(skin.GetStyle("HayLongButton" + seasonString),Screen.height*6/10*1/24);	
+		_HayButton = LocalizationManager.Instance.AdaptFont(skin.GetStyle("HayButton" + seasonString),Screen.height*1/30);
 		
 	}
 	
@@ -168,9 +168,9 @@ public class StockMenu : BaseMenuIngame
 		
 		_checkOutsideClick(Event.current, popUpRect);
 		
-		GUI.DrawTexture(popUpRect, eu);
+		GUI.DrawTexture(popUpRect, background);
 		
-		GUI.skin = ev;
+		GUI.skin = skin;
 		
 		Rect backgroundRect = new Rect( popUpRect.x + popUpRect.width*0.11f, popUpRect.y + popUpRect.height*0.15f, popUpRect.width*0.79f, popUpRect.height*0.75f );
 		
@@ -317,11 +317,11 @@ public class StockMenu : BaseMenuIngame
 						{
 							// The buy menu indexes food and medicine in one sequence, so medicine
 							// is offset by the full food count, bonuses included.
-							GameManager.Instance.CurrentPlayer.BottomBar.OpenMenu(1,itemIndex+FoodsNamesTotal.Count,false);
+							GameManager.Instance.CurrentPlayer.BottomBar.OpenMenu((int)BOTTOMMENU.MARKET,itemIndex+FoodsNamesTotal.Count,false);
 						}
 						else if(_currentMenu == 0)
 						{
-							GameManager.Instance.CurrentPlayer.BottomBar.OpenMenu(1,itemIndex,false);
+							GameManager.Instance.CurrentPlayer.BottomBar.OpenMenu((int)BOTTOMMENU.MARKET,itemIndex,false);
 						}
 					}
 				}
@@ -335,7 +335,7 @@ public class StockMenu : BaseMenuIngame
 		
 			if(_navigationIndex > 0)
 			{
-				if(GUI.Button(new Rect(Screen.width/2 - menuWidth*0.44f, popUpTop + menuHeight/2, menuHeight*0.1f, menuHeight*0.1f),string.Empty, ev.GetStyle("LeftArrow")))
+				if(GUI.Button(new Rect(Screen.width/2 - menuWidth*0.44f, popUpTop + menuHeight/2, menuHeight*0.1f, menuHeight*0.1f),string.Empty, skin.GetStyle("LeftArrow")))
 				{
 					MenuManager.Instance.ClicButton();
 					
@@ -347,7 +347,7 @@ public class StockMenu : BaseMenuIngame
 			// three items.
 			if(currentItemsName.Count - _navigationIndex > 3)
 			{
-				if(GUI.Button(new Rect(Screen.width/2 + menuWidth*0.39f, popUpTop + menuHeight/2, menuHeight*0.1f, menuHeight*0.1f),string.Empty, ev.GetStyle("RightArrow")))
+				if(GUI.Button(new Rect(Screen.width/2 + menuWidth*0.39f, popUpTop + menuHeight/2, menuHeight*0.1f, menuHeight*0.1f),string.Empty, skin.GetStyle("RightArrow")))
 				{
 					MenuManager.Instance.ClicButton();
 					
