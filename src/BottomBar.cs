@@ -233,7 +233,7 @@ public class BottomBar : MonoBehaviour
         FirstButtonX = Screen.width * 0.5f - 3.5f * ButtonHorizontalSpace;
 
         // Cleared when a mouse press lands on any bar or submenu icon.
-        bool mouseInSubMenuRect = true;
+        bool mouseOutsideSubMenuRect = true;
         int nbiconNotDisplayed = 0;
 
         for (int j = 0; j < _iconsTextures.Length; j++)
@@ -299,7 +299,7 @@ public class BottomBar : MonoBehaviour
                 if (Event.current.type == EventType.MouseDown)
                 {
                     if (rectFirstIcon.Contains(Event.current.mousePosition))
-                        mouseInSubMenuRect = false;
+                        mouseOutsideSubMenuRect = false;
                 }
             }
         }
@@ -534,7 +534,7 @@ public class BottomBar : MonoBehaviour
                         if (Event.current.type == EventType.MouseDown)
                         {
                             if (rectIcon.Contains(Event.current.mousePosition))
-                                mouseInSubMenuRect = false;
+                                mouseOutsideSubMenuRect = false;
                         }
                     }
                 }
@@ -856,7 +856,7 @@ public class BottomBar : MonoBehaviour
 
 
 
-        if (Event.current.type == EventType.MouseDown && mouseInSubMenuRect == true)
+        if (Event.current.type == EventType.MouseDown && mouseOutsideSubMenuRect == true)
         {
             if (this.currentButtonClicked >= 0)
             {

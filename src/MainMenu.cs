@@ -335,14 +335,14 @@ public class MainMenu : BaseMenu
     {
         Texture sprite = CommonAssets.Instance.Button[0];
         // The icon is half the button width and square, inset 23% from the top-left corner.
-        Rect rect2 = new Rect(rect.x + rect.width * 0.23f, rect.y + rect.height * 0.23f, rect.width * 0.5f, rect.width * 0.5f);
+        Rect iconRect = new Rect(rect.x + rect.width * 0.23f, rect.y + rect.height * 0.23f, rect.width * 0.5f, rect.width * 0.5f);
 
         // Input gives y from the bottom, while GUI rects measure from the top, so y is flipped.
         // Button[2] is pressed, Button[1] is the hover overlay.
         if (rect.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)) && Input.GetMouseButton(0))
         {
             GUI.DrawTexture(rect, CommonAssets.Instance.Button[2]);
-            GUI.DrawTexture(rect2, icon);
+            GUI.DrawTexture(iconRect, icon);
 
             return true;
         }
@@ -356,7 +356,7 @@ public class MainMenu : BaseMenu
             GUI.DrawTexture(rect, sprite);
         }
 
-        GUI.DrawTexture(rect2, icon);
+        GUI.DrawTexture(iconRect, icon);
         return false;
     }
 

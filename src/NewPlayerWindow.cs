@@ -73,16 +73,16 @@ public class NewPlayerWindow : MonoBehaviour
 			local = true;
 		if (local == true)
 		{
-			// k, h and b are horizontal button offsets in percent of the window width; smaller
+			// The button offsets are horizontal, in percent of the window width; smaller
 			// values are used when there is no cancel button.
-			float k = -50;
-			float h = 2;
-			float b = 27;
+			float createButtonOffset = -50;
+			float accountButtonOffset = 2;
+			float facebookButtonOffset = 27;
 			if (!CancelButton)
 			{
-				k = -40;
-				h = -10;
-				b = 20;
+				createButtonOffset = -40;
+				accountButtonOffset = -10;
+				facebookButtonOffset = 20;
 			}
 
 			if (local == true)
@@ -144,7 +144,7 @@ public class NewPlayerWindow : MonoBehaviour
 				{
 					if (local == false)
 					{
-						if ((UnityEngine.Event.current.type == EventType.KeyDown && UnityEngine.Event.current.keyCode == KeyCode.Return) || GUI.Button(new Rect(Screen.width * 1 / 2 + _width * k / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_CREATE), _HayLongButton))
+						if ((UnityEngine.Event.current.type == EventType.KeyDown && UnityEngine.Event.current.keyCode == KeyCode.Return) || GUI.Button(new Rect(Screen.width * 1 / 2 + _width * createButtonOffset / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_CREATE), _HayLongButton))
 						{
 							MenuManager.Instance.ClicButton();
 							_nuggetaManager.LogIn(login, password);
@@ -153,11 +153,11 @@ public class NewPlayerWindow : MonoBehaviour
 					}
 					else
 					{
-						// With the service ready, the create button sits at offset k to leave room
+						// With the service ready, the create button sits at createButtonOffset to leave room
 						// for the service buttons; otherwise it is centred or shifted left for
 						// cancel.
 						if (_nuggetaManager && _nuggetaManager.IsReady){
-							if ((UnityEngine.Event.current.type == EventType.KeyDown && UnityEngine.Event.current.keyCode == KeyCode.Return) || GUI.Button(new Rect(Screen.width * 1 / 2 + _width * k / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_CREATE), _HayLongButton))
+							if ((UnityEngine.Event.current.type == EventType.KeyDown && UnityEngine.Event.current.keyCode == KeyCode.Return) || GUI.Button(new Rect(Screen.width * 1 / 2 + _width * createButtonOffset / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_CREATE), _HayLongButton))
 							{
 								MenuManager.Instance.ClicButton();
 								NewPlayerYesNoConfirmation(true, login, 0, string.Empty);
@@ -184,7 +184,7 @@ public class NewPlayerWindow : MonoBehaviour
 				else
 				{
 					if (_nuggetaManager && _nuggetaManager.IsReady)
-						GUI.Label(new Rect(Screen.width * 1 / 2 + _width * k / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_CREATE), _HayLongButtonInactive);
+						GUI.Label(new Rect(Screen.width * 1 / 2 + _width * createButtonOffset / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_CREATE), _HayLongButtonInactive);
 					else if (CancelButton)
 						GUI.Label(new Rect(Screen.width * 1 / 2 - horizontal_size * 3 / 2, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_CREATE), _HayLongButtonInactive);
 					else
@@ -203,19 +203,19 @@ public class NewPlayerWindow : MonoBehaviour
 						// cleared first so the menu takes input again.
 						Destroy(this);
 					}
-					if (local == false && GUI.Button(new Rect(Screen.width * 1 / 2 + _width * h / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_SIGNUP), _HayLongButton))
+					if (local == false && GUI.Button(new Rect(Screen.width * 1 / 2 + _width * accountButtonOffset / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_SIGNUP), _HayLongButton))
 					{
 						MenuManager.Instance.ClicButton();
 						_createAccount = true;
 					}
-					if (local == true && GUI.Button(new Rect(Screen.width * 1 / 2 + _width * h / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), "Nuggeta", _HayLongButton))
+					if (local == true && GUI.Button(new Rect(Screen.width * 1 / 2 + _width * accountButtonOffset / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), "Nuggeta", _HayLongButton))
 					{
 						MenuManager.Instance.ClicButton();
 						local = false;
 						gameObject.AddComponent<NuggetaSignupWindow>().Depth = Depth - 1;
 					}
 
-					if (GUI.Button(new Rect(Screen.width * 1 / 2 + _width * b / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_LOGFACEBOOK), _HayLongButton))
+					if (GUI.Button(new Rect(Screen.width * 1 / 2 + _width * facebookButtonOffset / 100, window_pos.y + _height * 0.7f, horizontal_size, vertical_size), LocalizationManager.Instance.GetString(LocalizationID.LANG_LOGFACEBOOK), _HayLongButton))
 					{
 						MenuManager.Instance.ClicButton();
 						_nuggetaManager.LogInFacebook();

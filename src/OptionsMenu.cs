@@ -179,7 +179,7 @@ public class OptionsMenu : BaseMenu
         GUI.depth = Depth;
 
         // The previous skin is put back at the end of OnGUI so other GUI code keeps its own skin.
-        GUISkin tmp = GUI.skin;
+        GUISkin previousSkin = GUI.skin;
         GUI.skin = _skin;
 
         if (!IsInGame)
@@ -201,35 +201,34 @@ public class OptionsMenu : BaseMenu
             _checkOutsideClick(Event.current, windowRect);
         }
 
-        // sizeY2 is used as the inner width and sizeX2 as the inner height, despite the names; all
-        // the layout below is relative to this group.
-        int sizeY2 = sizeX*92/100;
-        int sizeX2 = sizeY*77/100;
-        Rect newRect = new Rect((Screen.width - sizeY2) / 2, (Screen.height - sizeX2) / 2, sizeY2, sizeX2);
+        // All the layout below is relative to this group.
+        int innerWidth = sizeX*92/100;
+        int innerHeight = sizeY*77/100;
+        Rect newRect = new Rect((Screen.width - innerWidth) / 2, (Screen.height - innerHeight) / 2, innerWidth, innerHeight);
         GUI.BeginGroup(newRect);
 
-        GUI.DrawTexture(new Rect(sizeY2*0.06f , 0, sizeY2*0.89f, sizeX2), _optionsBackgroundTexture);
+        GUI.DrawTexture(new Rect(innerWidth*0.06f , 0, innerWidth*0.89f, innerHeight), _optionsBackgroundTexture);
 
         GUIStyle thumbStyle = _skin.horizontalSliderThumb;
         // This changes the shared skin thumb style, so the size also holds wherever the skin draws
         // a slider thumb.
-        thumbStyle.fixedWidth = sizeX2 * 18 / 100;
+        thumbStyle.fixedWidth = innerHeight * 18 / 100;
         thumbStyle.fixedHeight = thumbStyle.fixedWidth * 9 / 10;
-		Rect titlesPos = new Rect(0,sizeX2/40,sizeY2,sizeX2/10);
+		Rect titlesPos = new Rect(0,innerHeight/40,innerWidth,innerHeight/10);
 		GUI.Label(titlesPos, LocalizationManager.Instance.GetString(LocalizationID.LANG_SETTINGS_TITLE), _Titles);
 		
         // MUSIC
-        Rect windowMusicRect = new Rect(0, sizeX2 * 10 / 100, sizeY2, sizeX2 * 20 / 100);
+        Rect windowMusicRect = new Rect(0, innerHeight * 10 / 100, innerWidth, innerHeight * 20 / 100);
         GUI.BeginGroup(windowMusicRect);
         
-        Rect musicBackgroundRect = new Rect(sizeY2 * 40 / 100, sizeX2 * 6 / 100, sizeY2 * 51 / 100, sizeX2 * 7 / 100);
+        Rect musicBackgroundRect = new Rect(innerWidth * 40 / 100, innerHeight * 6 / 100, innerWidth * 51 / 100, innerHeight * 7 / 100);
         GUI.DrawTexture(musicBackgroundRect, _optionsSliderBackground);
         // The filled bar is clipped by a group whose width is the volume fraction, e.g. 0.5 shows
         // the left half.
         GUI.BeginGroup(new Rect(musicBackgroundRect.x, musicBackgroundRect.y, musicBackgroundRect.width * _musicVolume, musicBackgroundRect.height));
         GUI.DrawTexture(new Rect(0, 0, musicBackgroundRect.width, musicBackgroundRect.height), _optionsSliderFull);
         GUI.EndGroup();
-        _musicVolume = GUI.HorizontalSlider(new Rect(sizeY2 * 38 / 100, 0, sizeY2 * 55 / 100, sizeX2 * 12 / 100), _musicVolume, 0.0f, 1.0f, _skin.horizontalSlider, _skin.horizontalSliderThumb);
+        _musicVolume = GUI.HorizontalSlider(new Rect(innerWidth * 38 / 100, 0, innerWidth * 55 / 100, innerHeight * 12 / 100), _musicVolume, 0.0f, 1.0f, _skin.horizontalSlider, _skin.horizontalSliderThumb);
 		// Music changes are heard at once; GameManager.MusicVolume itself only changes on OK.
 		if(_musicVolume != GameManager.Instance.MusicVolume)
 		{
@@ -252,31 +251,31 @@ public class OptionsMenu : BaseMenu
 			music.volume = _musicVolume;
 		}	
 		
-		GUI.Label(new Rect(sizeY2 * 13 / 100, sizeX2 * 3 / 100, sizeY2 * 50 / 200, sizeX2 * 12 / 100), LocalizationManager.Instance.GetString(LocalizationID.LANG_SETTINGS_MUSIC), _Label);        
+		GUI.Label(new Rect(innerWidth * 13 / 100, innerHeight * 3 / 100, innerWidth * 50 / 200, innerHeight * 12 / 100), LocalizationManager.Instance.GetString(LocalizationID.LANG_SETTINGS_MUSIC), _Label);        
         GUI.EndGroup();
 		
 		// SOUND
-		Rect windowSoundRect = new Rect(0, sizeX2 * 30 / 100, sizeY2, sizeX2*20/100);
+		Rect windowSoundRect = new Rect(0, innerHeight * 30 / 100, innerWidth, innerHeight*20/100);
 		GUI.BeginGroup(windowSoundRect);
-		Rect soundBackgroundRect = new Rect(sizeY2 * 40 / 100, sizeX2 * 6 / 100, sizeY2 * 51 / 100, sizeX2 * 7 / 100);
+		Rect soundBackgroundRect = new Rect(innerWidth * 40 / 100, innerHeight * 6 / 100, innerWidth * 51 / 100, innerHeight * 7 / 100);
         GUI.DrawTexture(soundBackgroundRect, _optionsSliderBackground);
 		GUI.BeginGroup(new Rect(soundBackgroundRect.x,soundBackgroundRect.y,soundBackgroundRect.width * _fxVolume,soundBackgroundRect.height));
 		GUI.DrawTexture(new Rect(0,0,soundBackgroundRect.width,soundBackgroundRect.height),_optionsSliderFull);
 		GUI.EndGroup();
-        _fxVolume = GUI.HorizontalSlider(new Rect(sizeY2 * 38 / 100, 0, sizeY2 * 55 / 100, sizeX2 * 12 / 100), _fxVolume, 0.0f, 1.0f, _skin.horizontalSlider, _skin.horizontalSliderThumb);
+        _fxVolume = GUI.HorizontalSlider(new Rect(innerWidth * 38 / 100, 0, innerWidth * 55 / 100, innerHeight * 12 / 100), _fxVolume, 0.0f, 1.0f, _skin.horizontalSlider, _skin.horizontalSliderThumb);
 		// Unlike music, the fx volume is written to GameManager straight away.
 		if(_fxVolume != GameManager.Instance.FxVolume)
 		{
 			GameManager.Instance.FxVolume = _fxVolume;
 			_launchSound = true;
 		}
-		GUI.Label(new Rect(sizeY2 * 13 / 100, sizeX2 * 3 / 100, sizeY2 * 50 / 200, sizeX2 * 12 / 100), LocalizationManager.Instance.GetString(LocalizationID.LANG_SETTINGS_SOUND), _Label);
+		GUI.Label(new Rect(innerWidth * 13 / 100, innerHeight * 3 / 100, innerWidth * 50 / 200, innerHeight * 12 / 100), LocalizationManager.Instance.GetString(LocalizationID.LANG_SETTINGS_SOUND), _Label);
 		
 		GUI.EndGroup();
 		
 		// LANGUAGE
-		GUI.Label(new Rect(sizeY2 * 13 / 100, sizeX2 * 100 / 200, sizeY2 * 50 / 200, sizeY2 * 14 / 100), LocalizationManager.Instance.GetString(LocalizationID.LANG_SETTINGS_LANGUAGE), _Label);
-		if (GUI.Button(new Rect(sizeY2 * 60 / 100, sizeX2 * 100 / 200, sizeY2 * 21 / 100, sizeY2 * 14 / 100), _optionsLanguagesFlags[_currentLanguage]))
+		GUI.Label(new Rect(innerWidth * 13 / 100, innerHeight * 100 / 200, innerWidth * 50 / 200, innerWidth * 14 / 100), LocalizationManager.Instance.GetString(LocalizationID.LANG_SETTINGS_LANGUAGE), _Label);
+		if (GUI.Button(new Rect(innerWidth * 60 / 100, innerHeight * 100 / 200, innerWidth * 21 / 100, innerWidth * 14 / 100), _optionsLanguagesFlags[_currentLanguage]))
 		{
             MenuManager.Instance.ClicButton();
 			_currentLanguage++;
@@ -288,7 +287,7 @@ public class OptionsMenu : BaseMenu
 			LocalizationManager.Instance.SetLanguage((LocalizationManager.Language)_currentLanguage);
 		}
 		
-		if (GUI.Button(new Rect(sizeY2 * 54 / 100, sizeX2 * 115 / 200, sizeY2 * 5 / 100, sizeY2 * 5 / 100), string.Empty, _skin.GetStyle("LeftArrow")))
+		if (GUI.Button(new Rect(innerWidth * 54 / 100, innerHeight * 115 / 200, innerWidth * 5 / 100, innerWidth * 5 / 100), string.Empty, _skin.GetStyle("LeftArrow")))
         {
             MenuManager.Instance.ClicButton();
 			_currentLanguage--;
@@ -299,7 +298,7 @@ public class OptionsMenu : BaseMenu
 			LocalizationManager.Instance.SetLanguage((LocalizationManager.Language)_currentLanguage);
 		}
 		
-		if (GUI.Button(new Rect(sizeY2 * 81 / 100, sizeX2 * 115 / 200, sizeY2 * 5 / 100, sizeY2 * 5 / 100), string.Empty, _skin.GetStyle("RightArrow")))
+		if (GUI.Button(new Rect(innerWidth * 81 / 100, innerHeight * 115 / 200, innerWidth * 5 / 100, innerWidth * 5 / 100), string.Empty, _skin.GetStyle("RightArrow")))
         {
             MenuManager.Instance.ClicButton();
 			_currentLanguage++;
@@ -311,9 +310,9 @@ public class OptionsMenu : BaseMenu
 		}
 	
 		//toggles
-		GUI.Label(new Rect(sizeY2 * 10 / 100, sizeX2 * 73 / 100, sizeY2 * 30 / 100, sizeY2 * 12 / 100), LocalizationManager.Instance.GetString(LocalizationID.LANG_SETTINGS_QUALITY), _Label);
-		GUI.DrawTexture(new Rect(sizeY2 * 66 / 100, sizeX2 * 75 / 100, sizeY2 * 8 / 100, sizeY2 * 7 / 100),_skin.toggle.normal.background); 
-        bool newQuality = GUI.Toggle(new Rect(sizeY2 * 66 / 100, sizeX2 * 75 / 100, sizeY2 * 8 / 100, sizeY2 * 7 / 100), _highQuality, string.Empty,_skin.toggle);
+		GUI.Label(new Rect(innerWidth * 10 / 100, innerHeight * 73 / 100, innerWidth * 30 / 100, innerWidth * 12 / 100), LocalizationManager.Instance.GetString(LocalizationID.LANG_SETTINGS_QUALITY), _Label);
+		GUI.DrawTexture(new Rect(innerWidth * 66 / 100, innerHeight * 75 / 100, innerWidth * 8 / 100, innerWidth * 7 / 100),_skin.toggle.normal.background); 
+        bool newQuality = GUI.Toggle(new Rect(innerWidth * 66 / 100, innerHeight * 75 / 100, innerWidth * 8 / 100, innerWidth * 7 / 100), _highQuality, string.Empty,_skin.toggle);
 		if(newQuality!=_highQuality){
 			MenuManager.Instance.ClicButton();
 			if(newQuality == true){
@@ -356,7 +355,7 @@ public class OptionsMenu : BaseMenu
             }
         }
 
-        GUI.skin = tmp;
+        GUI.skin = previousSkin;
     }
   
 	private void WriteSettings()

@@ -224,10 +224,10 @@ public class ProfilesMenu : BaseMenu
 	/// <returns>
 	/// The players.
 	/// </returns>
-	/// <param name='playerNumber'>
-	/// Player number.
+	/// <param name='playerName'>
+	/// Player name.
 	/// </param>
-	private int otherPlayers(string playerNumber)
+	private int otherPlayers(string playerName)
 	{
 		// With fewer than two profiles there is no other player to pick, so -1 is returned.
 		if(GameManager.Instance.Player.Count>1)
@@ -235,7 +235,7 @@ public class ProfilesMenu : BaseMenu
 			// Parcourt de la liste des joueurs pour trouver ceux qui ne sont pas supprimés
 			for (int i=0; i<GameManager.Instance.Player.Count; i++)
 			{
-				if (GameManager.Instance.Player[i] != playerNumber)
+				if (GameManager.Instance.Player[i] != playerName)
 				{
 					return i;
 				}
