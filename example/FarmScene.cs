@@ -103,16 +103,15 @@ public static partial class Scenes
 		assets.EventSkin = Art.Skin("EventSkin", Art.Time, Art.Timesbd, "title", Art.Time, "description");
 
 		assets.BottomBarBackground = new Texture[] { Art.Tex("BottomBarBackground") };
-		// Foods then bonus foods; medicines then the bonus medicine (the vaccine). Inventory holds 5
-		// bonus items and 5 productions.
+		// Foods then bonus foods; medicines then the bonus medicine (the vaccine).
 		int medicines = Enum.GetNames(typeof(Datas.Consumables)).Length - Datas.numberFoods;
 		Art.Fill(assets,
 			("TopBarJaugeEmpty", 1), ("TopBarJaugeFull", 1), ("TopBarIconBack", 1),
 			("EmptyIcon", 1), ("InactiveIcon", 1), ("PushedIcon", 1), ("HoverIcon", 1), ("IngameMenuBack", 1),
 			("Newspaper_pictures", 16), // events' photo numbers run 1..16
 			("FoodTextures", Datas.numberFoods + Datas.numberFoodsBonus),
-			("MedicineTextures", medicines + 5 - Datas.numberFoodsBonus),
-			("ProductionTextures", 5),
+			("MedicineTextures", medicines + Datas.ConsumablesBonusNames.Count - Datas.numberFoodsBonus),
+			("ProductionTextures", Datas.ProductionNames.Count),
 			("DiseaseTextures", Enum.GetNames(typeof(Animal.Sickness)).Length - 1),
 			("BuildingTextures", BuildingCount),
 			("AnimalColorsTextures", Datas.numberAnimalBonus * Colors), ("AnimalMoodTextures", 2));

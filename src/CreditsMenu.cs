@@ -63,7 +63,7 @@ public class CreditsMenu : MonoBehaviour
         // Size is 67% of the screen height at the 1283:926 art ratio, capped at 1000 px wide. At
         // that cap the height becomes 1000*926/1283 = 721.
         int height = Screen.height * 67 / 100;
-        int width = height * 1283 / 926;
+        int width = height * (int)r_width / (int)r_height;
 
         if (width > 1000)
         {

@@ -144,13 +144,13 @@ public class MenuManager {
         SoundMenuManager sound = Object.FindObjectOfType(typeof (SoundMenuManager)) as SoundMenuManager;
         if (sound)
         {
-            sound.play2DimensionsSound(2);
+            sound.play2DimensionsSound((int)SoundMenuManager.FxSoundTwoDimensions.Clic);
         }
         else
         {
             Music music = Object.FindObjectOfType(typeof (Music)) as Music;
             if (music)
-                music.play2DimensionsSound(2);
+                music.play2DimensionsSound((int)Music.FxSoundTwoDimensions.Clic);
         }
     }
 
@@ -162,6 +162,6 @@ public class MenuManager {
         // With no Music object, buying makes no sound.
         Music music = Object.FindObjectOfType(typeof (Music)) as Music;
         if (music)
-            music.play2DimensionsSound(3);
+            music.play2DimensionsSound((int)Music.FxSoundTwoDimensions.Buy);
     }
 }

@@ -78,7 +78,6 @@ public class MessageWindow : MonoBehaviour
 
         if (pass)
         {
-            string _buttonColor = "Dry";            
             GUI.depth = Depth;
             
 			//set size window

@@ -90,8 +90,7 @@ public class ProductionIcon : MonoBehaviour {
 		int elmtNumber, numberTexture;
 		for(int i = 0; i < _iconProdList.Count;i++)
 		{
-			var ray = Camera.main;
-			var screenPoint = ray.WorldToScreenPoint (new Vector3 (_iconProdList [i].position.x, _iconProdList [i].position.y, _iconProdList [i].position.z));
+			var screenPoint = Camera.main.WorldToScreenPoint (new Vector3 (_iconProdList [i].position.x, _iconProdList [i].position.y, _iconProdList [i].position.z));
 			// This value is not used further down.
 			float distCamProdIcon = Vector3.Distance (transform.position, Camera.main.transform.position)/10;
 			
@@ -138,7 +137,7 @@ public class ProductionIcon : MonoBehaviour {
 						GameManager.Instance.CurrentPlayer.Inventory.Production[_iconProdList[i].numTexture] = GameManager.Instance.CurrentPlayer.Inventory.Production[_iconProdList[i].numTexture]+elmtNumber;
 						GameManager.Instance.CurrentPlayer.ProductionRecolted[_iconProdList[i].numTexture] = GameManager.Instance.CurrentPlayer.ProductionRecolted[_iconProdList[i].numTexture]+elmtNumber;
 						_iconProdList.RemoveAll(delegate (IconProd prod ) { return prod.numTexture == numberTexture ; } );
-						GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(9);
+						GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.Collect);
 					}
 					else				
 					{
@@ -146,7 +145,7 @@ public class ProductionIcon : MonoBehaviour {
 						GameManager.Instance.CurrentPlayer.Inventory.Production[_iconProdList[i].numTexture] = GameManager.Instance.CurrentPlayer.Inventory.Production[_iconProdList[i].numTexture]+1;
 						GameManager.Instance.CurrentPlayer.ProductionRecolted[_iconProdList[i].numTexture] = GameManager.Instance.CurrentPlayer.ProductionRecolted[_iconProdList[i].numTexture]+1;
 						_iconProdList.RemoveAt(i);
-						GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(9);
+						GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.Collect);
 
 					}					
 

@@ -148,8 +148,7 @@ public class TopBar : MonoBehaviour
     {   
         GUI.depth = 1;
         int menuButtonsSquareSize = Screen.height / 6;
-        float totalTimeLapse = _currentPlayer.currentHour;
-        float currentValue = totalTimeLapse;
+        float currentValue = _currentPlayer.currentHour;
         // The hour is turned into a fraction that moves the time strip at 463. For example, hour
         // 12 gives 12 / 25.38 ≈ 0.473.
         currentValue = currentValue / 25.38f;

@@ -729,7 +729,7 @@ public class TutorialWindow : MonoBehaviour {
             bool enableDisplay = false;
             for (int i = 0; i < AnimalManager.Instance.animals.Count; i++)
             {
-                if (AnimalManager.Instance.animals[i].sickness != 0)
+                if (AnimalManager.Instance.animals[i].sickness != Animal.Sickness.Healthy)
                 {
                     enableDisplay = true;
                 }
