@@ -30,7 +30,7 @@ public class Compso : Animal
 				UpdateHappiness (30);
 			} 
 			else
-				GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(4);
+				GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.WrongFood);
 				
 				
 		} 
@@ -58,7 +58,7 @@ public class Compso : Animal
 			UpdateHappiness (100);
 		}
 		else
-			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(4);
+			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.WrongFood);
 	
 		// This tutorial step ends only once food exceeds 99, so a single regular feed of 15 may
 		// not be enough.

@@ -148,7 +148,7 @@ public class Music : MonoBehaviour
 			{
 				// Interludes are put off 10 to 20 seconds while music, the sunrise cue or a Bonus
 				// or LevelUp sound is playing.
-				if (MusicBackSource.isPlaying || (OneShot.isPlaying && OneShot.clip == Sunrise) || (OtherEventSource.isPlaying && (OtherEventSource.clip == FXSoundTwoDimension[1] || OtherEventSource.clip == FXSoundTwoDimension[0])))
+				if (MusicBackSource.isPlaying || (OneShot.isPlaying && OneShot.clip == Sunrise) || (OtherEventSource.isPlaying && (OtherEventSource.clip == FXSoundTwoDimension[(int)FxSoundTwoDimensions.LevelUp] || OtherEventSource.clip == FXSoundTwoDimension[(int)FxSoundTwoDimensions.Bonus])))
 				{
 					_randomSoundCounter2 = UnityEngine.Random.Range(10.0f, 20.0f);
 				}
@@ -293,7 +293,7 @@ public class Music : MonoBehaviour
             ExternalSource.clip = FXSoundTwoDimension[soundNumber];
             ExternalSource.Play();
         }
-        else if (soundNumber < FXSoundTwoDimension.Length && !MusicBackSource.isPlaying && !(OtherEventSource.isPlaying && (OtherEventSource.clip == FXSoundTwoDimension[1] || OtherEventSource.clip == FXSoundTwoDimension[0])))
+        else if (soundNumber < FXSoundTwoDimension.Length && !MusicBackSource.isPlaying && !(OtherEventSource.isPlaying && (OtherEventSource.clip == FXSoundTwoDimension[(int)FxSoundTwoDimensions.LevelUp] || OtherEventSource.clip == FXSoundTwoDimension[(int)FxSoundTwoDimensions.Bonus])))
         {
             OtherEventSource.Stop();
             OtherEventSource.clip = FXSoundTwoDimension[soundNumber];

@@ -355,11 +355,11 @@ public class Objectives : MonoBehaviour {
     {
         if (IsBonus(objectiveNumber))
         {
-            GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(0);
+            GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.Bonus);
 		}
 		else
 		{
-            GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(1);
+            GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.LevelUp);
 		}
         
         // Spacing placed between the XP line and the bonus text; cleared in the default branch so
@@ -406,7 +406,7 @@ public class Objectives : MonoBehaviour {
 			Bonus21();
 			break;
 		case 22:
-			bonus += LocalizationManager.Instance.GetString(LocalizationID.LANG_POPUP_OBJECTIVE_BONUS) + " " + LocalizationManager.Instance.GetString(Datas.AnimalNames[10]) + "! \n";
+			bonus += LocalizationManager.Instance.GetString(LocalizationID.LANG_POPUP_OBJECTIVE_BONUS) + " " + LocalizationManager.Instance.GetString(Datas.AnimalNames[(int)Animal.Type.TrexGirl]) + "! \n";
 			bonus += LocalizationManager.Instance.GetString(LocalizationID.LANG_BONUS_TREX_GIRL);
 			Bonus22();
 			break;
@@ -421,7 +421,7 @@ public class Objectives : MonoBehaviour {
 			Bonus24();
 			break;
 		case 26:
-			bonus += LocalizationManager.Instance.GetString(LocalizationID.LANG_POPUP_OBJECTIVE_BONUS) + " " + LocalizationManager.Instance.GetString(Datas.AnimalNames[11]) + "! \n";
+			bonus += LocalizationManager.Instance.GetString(LocalizationID.LANG_POPUP_OBJECTIVE_BONUS) + " " + LocalizationManager.Instance.GetString(Datas.AnimalNames[(int)Animal.Type.Dog]) + "! \n";
 			bonus += LocalizationManager.Instance.GetString(LocalizationID.LANG_BONUS_DOG);
 			Bonus26();
 			break;

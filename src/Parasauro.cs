@@ -28,7 +28,7 @@ public class Parasauro : Animal
 				UpdateHappiness (30);
 			} 
 			else
-				GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(4);
+				GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.WrongFood);
 				
 				
 		} 
@@ -45,6 +45,6 @@ public class Parasauro : Animal
 			UpdateHappiness (30);
 		}
 		else
-			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(4);
+			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.WrongFood);
 	}
 }

@@ -71,7 +71,7 @@ public class Plesio : Animal
 				UpdateHappiness (30);
 			} 
 			else
-				GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(4);
+				GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.WrongFood);
 				
 				
 		} 
@@ -88,7 +88,7 @@ public class Plesio : Animal
 			UpdateHappiness (30);
 		}
 		else
-			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(4);
+			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.WrongFood);
 	}
 	
 }

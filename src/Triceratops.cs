@@ -24,7 +24,7 @@ public class Triceratops : Animal
 				UpdateHappiness (30);
 			} 
 			else
-				GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(4);
+				GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.WrongFood);
 		}
 		else
 			base.Feed (foodToGive);
