@@ -178,7 +178,7 @@ public class Animal : MonoBehaviour
 		{
 			// At night only Idle and Walk switch to SleepIn, and the eyes close. The walk step is
 			// skipped on these frames, so a walking animal stops where it is.
-			if((int)_currentAnimation == (int)Animation.Idle || _currentAnimation == Animation.Walk)
+			if(_currentAnimation == Animation.Idle || _currentAnimation == Animation.Walk)
 			{
 				PlayAnim(Animation.SleepIn, true);
 				EyesManager(true);
@@ -286,7 +286,7 @@ public class Animal : MonoBehaviour
 				}
 			}
 		}
-		else if((int)_currentAnimation == (int)Animation.Idle)
+		else if(_currentAnimation == Animation.Idle)
 		{
 			// The idle timer runs in scaled game time. When it drops below zero, Life or Walk is
 			// picked with equal chance.
@@ -328,7 +328,7 @@ public class Animal : MonoBehaviour
 		}
 		
 		
-		if((int)sickness != 0)
+		if(sickness != Sickness.Healthy)
 		{
 			// The sickness timer uses real time, not TimeMultiplicator, unlike the hour counter.
 			SickCounter  -= Time.deltaTime;
@@ -342,11 +342,11 @@ public class Animal : MonoBehaviour
 			if(!HasContaminated && SickCounter < 30)
 			{
 				HasContaminated = true;
-				if((int)sickness == (int)Sickness.Contagious)
+				if(sickness == Sickness.Contagious)
 				{
 					Contaminate(false);
 				}
-				else if((int)sickness == (int)Sickness.Epidemy)
+				else if(sickness == Sickness.Epidemy)
 				{
 					Contaminate(true);
 				}
@@ -368,7 +368,7 @@ public class Animal : MonoBehaviour
 		
 		if(HoursBeforeLosingFood >= _hoursToLoseFood)
 		{
-			int numberOfAnimalTick = (int)(HoursBeforeLosingFood/_hoursToLoseFood);
+			int numberOfAnimalTick = HoursBeforeLosingFood/_hoursToLoseFood;
 			HoursBeforeLosingFood  = 0;
 
 			UpdateFood(-5 * numberOfAnimalTick);
@@ -391,7 +391,7 @@ public class Animal : MonoBehaviour
 			&& UpgradePeriod[(int)GameManager.Instance.CurrentPlayer.CurrentSeason] != 0)
 		{
 			HoursBeforeUpgrade = 0;
-			if((int)sickness == 0)
+			if(sickness == Sickness.Healthy)
 			{
 				Upgrade();
 			}
@@ -797,7 +797,7 @@ public class Animal : MonoBehaviour
 			{
 				// Building 14 cuts a loss to 70%, applied after the autumn factor. For example, -5
 				// becomes -6 in autumn, then -4.
-				points = (int)((points * 70) / 100);
+				points = (points * 70) / 100;
 			}
 		}
 		
@@ -843,7 +843,7 @@ public class Animal : MonoBehaviour
 			MenuManager.Instance.OpenTutorialWindow(LocalizationManager.Instance.GetString(Datas.SpecialExpressionMessage[Random.Range(3,5)]) + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[1]), 20, false, 3);
 
 			Camera.main.GetComponent<CameraController>().Focus(transform.position);	
-			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(7);
+			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.Hungry2);
 
 		}
 
@@ -855,7 +855,7 @@ public class Animal : MonoBehaviour
 			Camera.main.GetComponent<CameraController>().Focus(transform.position);
 			GameManager.Instance.CurrentPlayer.AnimalSwitcher._navigationIndex = AnimalManager.Instance.animals.FindIndex(b=>b.Equals(this));
 			GameManager.Instance.TimeMultiplicator = 1f;
-			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(7);
+			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.Hungry2);
 		}
 	}
 	
@@ -909,7 +909,7 @@ public class Animal : MonoBehaviour
 			MenuManager.Instance.OpenTutorialWindow(LocalizationManager.Instance.GetString(Datas.SpecialExpressionMessage[Random.Range(3,5)]) + " " + LocalizationManager.Instance.GetString(Datas.DidacticielMessage[0]), 20, false, 3);
 			
 			Camera.main.GetComponent<CameraController>().Focus(transform.position);	
-			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(7);
+			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.Hungry2);
 
 		}
 		
@@ -917,7 +917,7 @@ public class Animal : MonoBehaviour
 		if(food < 15 && food > 0)
 		{
 			Camera.main.GetComponent<CameraController>().Focus(transform.position);
-			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(7);
+			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.Hungry2);
 			GameManager.Instance.CurrentPlayer.AnimalSwitcher._navigationIndex = AnimalManager.Instance.animals.FindIndex(b=>b.Equals(this));
 			GameManager.Instance.TimeMultiplicator = 1f;
 		}
@@ -1016,7 +1016,7 @@ public class Animal : MonoBehaviour
 			}
 			else
 			{
-				GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(4);
+				GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.WrongFood);
 			}
 		}
 		else if(foodToGive - Datas.numberFoods == 3)
@@ -1031,13 +1031,13 @@ public class Animal : MonoBehaviour
 			}
 			else
 			{
-				GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(4);
+				GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.WrongFood);
 			}
 				
 		}
 		else
 		{
-			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound(4);
+			GameManager.Instance.CurrentPlayer.MusicManager.play2DimensionsSound((int)Music.FxSoundTwoDimensions.WrongFood);
 		}
 		
 		

@@ -165,20 +165,17 @@ public class Inventory : MonoBehaviour {
 		
 		for(int i = 0; i < Consumables.Count; i++)
 		{
-			int nb = (int)Consumables[i];
-			result += nb;
+			result += Consumables[i];
 		}
 		
 		for(int i = 0; i < ConsumablesBonus.Count; i++)
 		{
-			int nb = (int)ConsumablesBonus[i];
-			result += nb;
+			result += ConsumablesBonus[i];
 		}
 		
 		for(int i = 0; i < Production.Count; i++)
 		{
-			int nb = (int)Production[i];
-			result += nb;
+			result += Production[i];
 		}
 		
 		return result;
