@@ -144,16 +144,16 @@ public class CameraController : MonoBehaviour
 						// Cosine between the combined finger motion and the line joining the
 						// fingers. Near ±1 the fingers move along that line (pinch); near 0 they
 						// move across it (twist).
-						float cross = Vector2.Dot (deltaPos, dir) / (deltaPos.magnitude * dir.magnitude);
+						float cosine = Vector2.Dot (deltaPos, dir) / (deltaPos.magnitude * dir.magnitude);
 						
 						float distance = (touch0.position - _startTouchPos0).magnitude + (touch1.position - _startTouchPos1).magnitude;
 						
 						// The gesture is chosen once, after the fingers travel 1/30 of the screen
 						// width in total; cosines between 0.5 and 0.8 choose nothing yet.
 						if (_Zooming == false && _Rotating == false && distance > (Screen.width / 30)) {
-							if (Mathf.Abs (cross) > 0.8)
+							if (Mathf.Abs (cosine) > 0.8)
 								_Zooming = true;
-							else if (Mathf.Abs (cross) < 0.5)
+							else if (Mathf.Abs (cosine) < 0.5)
 								_Rotating = true;
 						}
 						

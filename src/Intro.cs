@@ -108,19 +108,19 @@ public class Intro : MonoBehaviour
                 // Draw Logo
                 int logoWidth_px = 1024;
                 int logoHeight_px = 768;
-                float width = Screen.height;
-                // The names are swapped: here "height" is the drawn width. The logo is fitted by
-                // height at 4:3, or by width on screens that are taller than 4:3.
-                float height = width * logoWidth_px / logoHeight_px;
+                float height = Screen.height;
+                // The logo is fitted by height at 4:3, or by width on screens that are taller than
+                // 4:3.
+                float width = height * logoWidth_px / logoHeight_px;
 
                 if (((float)Screen.height / Screen.width) > ((float)logoHeight_px / logoWidth_px))
                 {
-                    height = Screen.width;
-                    width = height * logoHeight_px / logoWidth_px;
+                    width = Screen.width;
+                    height = width * logoHeight_px / logoWidth_px;
                 }
 
                 GUI.DrawTexture(new Rect(0.0F, 0.0F, Screen.width, Screen.height), BlackTexture);
-                GUI.DrawTexture(new Rect((Screen.width - height) / 2, (Screen.height - width) / 2, height, width), _currentLogo);
+                GUI.DrawTexture(new Rect((Screen.width - width) / 2, (Screen.height - height) / 2, width, height), _currentLogo);
                 // GUI.color tints everything drawn after it, so only the overlay is faded.
                 GUI.color = new Color(1.0F, 1.0F, 1.0F, _alpha);
                 GUI.DrawTexture(new Rect(0.0F, 0.0F, Screen.width, Screen.height), BlackTexture);

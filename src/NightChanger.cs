@@ -96,13 +96,13 @@ public class NightChanger : MonoBehaviour {
 		// Materials are rewritten only when the colour actually changes.
 		if(_currentColor != _oldColor)
 		{
-			_changeTexture();
+			_changeColor();
 		}
 		
 		_oldColor = _currentColor;
 	}
 	
-	private void _changeTexture()
+	private void _changeColor()
 	{
 		for (int i = 0; i < _materials.Count; i++) {
 			Material mat = _materials[i];

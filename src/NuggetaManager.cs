@@ -222,8 +222,8 @@ public class NuggetaManager : MonoBehaviour
     /// </summary>	
     private void updateSignUp(SignUpResponse message)
     {
-        SignUpStatus loginStatus = message.getSignUpStatus();
-        if (loginStatus == SignUpStatus.ACCOUNT_CREATED)
+        SignUpStatus signUpStatus = message.getSignUpStatus();
+        if (signUpStatus == SignUpStatus.ACCOUNT_CREATED)
         {
             UnityEngine.Debug.Log("Place your code here when ACCOUNT_CREATED");
             IsConnected = true;
@@ -233,17 +233,17 @@ public class NuggetaManager : MonoBehaviour
             LogIn(ProfileName, password);
             password = string.Empty;
         }
-        else if (loginStatus == SignUpStatus.ACCOUNT_ALREADY_EXISTS)
+        else if (signUpStatus == SignUpStatus.ACCOUNT_ALREADY_EXISTS)
         {
             UnityEngine.Debug.Log("Place your code here when ACCOUNT_ALREADY_EXISTS");
             this.ErrorToDisplay = LocalizationManager.Instance.GetString(LocalizationID.LANG_ACCOUNTALREADYEXISTS);
         }
-        else if (loginStatus == SignUpStatus.INVALID_CALL)
+        else if (signUpStatus == SignUpStatus.INVALID_CALL)
         {
             UnityEngine.Debug.Log("Place your code here when INVALID_CALL");
             this.ErrorToDisplay = "Internal Error";
         }
-        else if (loginStatus == SignUpStatus.INTERNAL_ERROR)
+        else if (signUpStatus == SignUpStatus.INTERNAL_ERROR)
         {
             UnityEngine.Debug.Log("Place your code here when INTERNAL_ERROR");
             this.ErrorToDisplay = "Internal Error";
@@ -417,8 +417,8 @@ public class NuggetaManager : MonoBehaviour
     /// </summary>	
     private void updateLogout(LogoutResponse message)
     {
-        LogoutStatus loginStatus = message.getLogoutStatus();
-        if (loginStatus == LogoutStatus.SUCCESS)
+        LogoutStatus logoutStatus = message.getLogoutStatus();
+        if (logoutStatus == LogoutStatus.SUCCESS)
         {			
 		    UnityEngine.Debug.Log("Place your code here when SUCCESS");
             // All session state is reset before any pending login is replayed, so the next session
@@ -448,12 +448,12 @@ public class NuggetaManager : MonoBehaviour
             {
             }
         }
-        else if (loginStatus == LogoutStatus.FAILURE)
+        else if (logoutStatus == LogoutStatus.FAILURE)
 	    {
 		    UnityEngine.Debug.Log("Place your code here when FAILURE");
             this.ErrorToDisplay = "Internal Error";
 	    }
-	    else if(loginStatus == LogoutStatus.INTERNAL_ERROR)
+	    else if(logoutStatus == LogoutStatus.INTERNAL_ERROR)
 	    {
 		    UnityEngine.Debug.Log("Place your code here when INTERNAL_ERROR");
             this.ErrorToDisplay = "Internal Error";
@@ -512,16 +512,16 @@ public class NuggetaManager : MonoBehaviour
     /// </summary>	
 	private void updateSavePlayerProfile(SavePlayerProfileResponse message)
 	{
-		SavePlayerProfileStatus loginStatus = message.getSavePlayerProfileStatus();
-		if(loginStatus == SavePlayerProfileStatus.SUCCESS)
+		SavePlayerProfileStatus savePlayerStatus = message.getSavePlayerProfileStatus();
+		if(savePlayerStatus == SavePlayerProfileStatus.SUCCESS)
 		{
 			UnityEngine.Debug.Log("Place your code here when SUCCESS");
 		}
-		else if(loginStatus == SavePlayerProfileStatus.INVALID_CALL)
+		else if(savePlayerStatus == SavePlayerProfileStatus.INVALID_CALL)
 		{
 			UnityEngine.Debug.Log("Place your code here when INVALID_CALL");
 		}
-		else if(loginStatus == SavePlayerProfileStatus.INTERNAL_ERROR)
+		else if(savePlayerStatus == SavePlayerProfileStatus.INTERNAL_ERROR)
 		{
 			UnityEngine.Debug.Log("Place your code here when INTERNAL_ERROR");
 		}
@@ -548,24 +548,24 @@ public class NuggetaManager : MonoBehaviour
     /// </summary>	
 	private void updateSaveGame(SaveGameResponse message)
 	{
-		SaveGameStatus loginStatus = message.getSaveGameStatus();
-		if(loginStatus == SaveGameStatus.SUCCESS)
+		SaveGameStatus saveGameStatus = message.getSaveGameStatus();
+		if(saveGameStatus == SaveGameStatus.SUCCESS)
 		{			
 		    UnityEngine.Debug.Log("Save game SUCCESS");
 		}
-        else if (loginStatus == SaveGameStatus.INVALID_CALL)
+        else if (saveGameStatus == SaveGameStatus.INVALID_CALL)
 		{
 			UnityEngine.Debug.Log("Place your code here when INVALID_CALL");
 		}
-		else if(loginStatus == SaveGameStatus.INTERNAL_ERROR)
+		else if(saveGameStatus == SaveGameStatus.INTERNAL_ERROR)
 		{
 			UnityEngine.Debug.Log("Place your code here when INTERNAL_ERROR");
 		}
-        else if (loginStatus == SaveGameStatus.NOT_SUPPORTED_IN_CONNECTED_MODE)
+        else if (saveGameStatus == SaveGameStatus.NOT_SUPPORTED_IN_CONNECTED_MODE)
         {
             UnityEngine.Debug.Log("Place your code here when NOT_SUPPORTED_IN_CONNECTED_MODE");
         }
-        else if (loginStatus == SaveGameStatus.UNKNOWN_GAME_ID)
+        else if (saveGameStatus == SaveGameStatus.UNKNOWN_GAME_ID)
         {
             UnityEngine.Debug.Log("Place your code here when UNKNOWN_GAME_ID");
         }
@@ -598,8 +598,8 @@ public class NuggetaManager : MonoBehaviour
     /// </summary>	
 	private void updateLoadGame(LoadGameResponse message)
 	{
-		LoadGameStatus loginStatus = message.getLoadGameStatus();
-		if(loginStatus == LoadGameStatus.SUCCESS)
+		LoadGameStatus loadGameStatus = message.getLoadGameStatus();
+		if(loadGameStatus == LoadGameStatus.SUCCESS)
 		{
 			UnityEngine.Debug.Log("Load Game SUCCESS");
             Game = message.getGame();
@@ -611,24 +611,24 @@ public class NuggetaManager : MonoBehaviour
                 mainMenu.RefreshButtonState();
             }
 		}
-        else if (loginStatus == LoadGameStatus.INVALID_CALL)
+        else if (loadGameStatus == LoadGameStatus.INVALID_CALL)
 		{
             UnityEngine.Debug.Log("Place your code here when INVALID_CALL");
             // Every load failure falls back to creating a fresh game, whose id then replaces the
             // one in the profile.
             CreateGame();
 		}
-		else if(loginStatus == LoadGameStatus.INTERNAL_ERROR)
+		else if(loadGameStatus == LoadGameStatus.INTERNAL_ERROR)
 		{
 			UnityEngine.Debug.Log("Place your code here when INTERNAL_ERROR");
             CreateGame();
 		}
-        else if (loginStatus == LoadGameStatus.NOT_SUPPORTED_IN_CONNECTED_MODE)
+        else if (loadGameStatus == LoadGameStatus.NOT_SUPPORTED_IN_CONNECTED_MODE)
         {
             UnityEngine.Debug.Log("Place your code here when NOT_SUPPORTED_IN_CONNECTED_MODE");
             CreateGame();
         }
-        else if (loginStatus == LoadGameStatus.UNKNOWN_GAME_ID)
+        else if (loadGameStatus == LoadGameStatus.UNKNOWN_GAME_ID)
         {
             UnityEngine.Debug.Log("Place your code here when UNKNOWN_GAME_ID");
             CreateGame();
@@ -658,8 +658,8 @@ public class NuggetaManager : MonoBehaviour
     /// </summary>	
     private void updateCreateGame(CreateGameResponse message)
     {
-        CreateGameStatus loginStatus = message.getCreateGameStatus();
-        if (loginStatus == CreateGameStatus.SUCCESS)
+        CreateGameStatus createGameStatus = message.getCreateGameStatus();
+        if (createGameStatus == CreateGameStatus.SUCCESS)
         {
             UnityEngine.Debug.Log("Update create game SUCCESS");
             // Only the local profile gets the new id here; it reaches the server only when
@@ -668,14 +668,14 @@ public class NuggetaManager : MonoBehaviour
             ConnectedPlayer.setSavedGameId(message.getGameId());
             LoadGame();
         }
-        else if (loginStatus == CreateGameStatus.INVALID_CALL)
+        else if (createGameStatus == CreateGameStatus.INVALID_CALL)
         {
             UnityEngine.Debug.Log("Place your code here when INVALID_CALL");
             // Resetting to empty makes the next LoadGame try to create a game again rather than
             // load one.
             ConnectedPlayer.setSavedGameId(string.Empty);
         }
-        else if (loginStatus == CreateGameStatus.INTERNAL_ERROR)
+        else if (createGameStatus == CreateGameStatus.INTERNAL_ERROR)
         {
             UnityEngine.Debug.Log("Place your code here when INTERNAL_ERROR");
             ConnectedPlayer.setSavedGameId(string.Empty);
@@ -706,20 +706,20 @@ public class NuggetaManager : MonoBehaviour
     /// </summary>	
     private void updateFacebookPublish(PublishThirdPartyMessageResponse message)
     {
-        PublishThirdPartyMessageStatus loginStatus = message.getPublishThirdPartyMessageStatus();
-        if (loginStatus == PublishThirdPartyMessageStatus.THIRD_PARTY_AUTHENTICATION_REQUIRED)
+        PublishThirdPartyMessageStatus publishStatus = message.getPublishThirdPartyMessageStatus();
+        if (publishStatus == PublishThirdPartyMessageStatus.THIRD_PARTY_AUTHENTICATION_REQUIRED)
         {
             UnityEngine.Debug.Log("Place your code here when THIRD_PARTY_AUTHENTICATION_REQUIRED");
         }
-        else if (loginStatus == PublishThirdPartyMessageStatus.SUCCESS)
+        else if (publishStatus == PublishThirdPartyMessageStatus.SUCCESS)
         {
             UnityEngine.Debug.Log("Place your code here when SUCCESS");
         }
-        else if (loginStatus == PublishThirdPartyMessageStatus.INVALID_CALL)
+        else if (publishStatus == PublishThirdPartyMessageStatus.INVALID_CALL)
         {
             UnityEngine.Debug.Log("Place your code here when INVALID_CALL");
         }
-        else if (loginStatus == PublishThirdPartyMessageStatus.INTERNAL_ERROR)
+        else if (publishStatus == PublishThirdPartyMessageStatus.INTERNAL_ERROR)
         {
             UnityEngine.Debug.Log("Place your code here when INTERNAL_ERROR");
         }
