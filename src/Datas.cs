@@ -196,6 +196,6 @@ public static class Datas
 /// </summary>
 public enum BOTTOMMENU { FARM = 0, MARKET = 1 }
 
-// Named by using directives of the first-commit files; nothing they use lives in them.
+// Named by using directives of the scripts; nothing they use lives in them.
 namespace Myfarm2013 { }
 namespace States { }

@@ -336,7 +336,7 @@ public class FarmLifeTests
 		Assert.Equal(0.3f, blaster.musicBlasterSource.volume);
 	}
 
-	/// <summary>UpdateHappiness tested food + points where happiness + points is meant.</summary>
+	/// <summary>UpdateHappiness tests happiness + points, not food + points.</summary>
 	[Fact]
 	public void AFedButSadAnimalShowsTheSadIconWhenItsMoodFallsFurther()
 	{
@@ -353,7 +353,7 @@ public class FarmLifeTests
 		Assert.Single(Drawn("AnimalMoodTextures1"));
 	}
 
-	/// <summary>Contaminate looked at the carrier's Vaccinated instead of its target's.</summary>
+	/// <summary>Contaminate looks at its target's Vaccinated, not the carrier's.</summary>
 	[Fact]
 	public void AContagiousIllnessPassesOverAVaccinatedNeighbourToTheNextAnimal()
 	{
@@ -375,8 +375,8 @@ public class FarmLifeTests
 	}
 
 	/// <summary>
-	/// The closing animation built the heal list under the clean button and none under the heal
-	/// one, and counted the hidden bonus foods across items.
+	/// The closing animation builds the heal list under the heal button, and counts only the bonus
+	/// foods that are shown.
 	/// </summary>
 	[Fact]
 	public void AClosingSubmenuShrinksItsOwnIconsInPlace()

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Goals, newspaper events, the intro tutorial and its later hints, and the statistics (issue 11).
+/// Goals, newspaper events, the intro tutorial and its later hints, and the statistics.
 /// </summary>
 public class GoalsEventsTests
 {
@@ -116,7 +116,7 @@ public class GoalsEventsTests
 
 		// The TrexGirl, for the T-rex pen and five fed T-rexes.
 		Goals.activeObjectives[0] = 22;
-		player.Inventory.AddBuilding(9, false);
+		player.Inventory.AddBuilding((int)Datas.Buildings.TrexPen, false);
 		for (int i = 0; i < 5; i++)
 			animals.addAnimal(Animal.Type.Trex, "T" + i, 1, 0).food = 100;
 		GameRun.Do("wait 0.2");
@@ -142,7 +142,7 @@ public class GoalsEventsTests
 		GameRun.Do("wait 0.2");
 		Assert.Contains("Bonus: Communication station!", GameRun.Screen);
 		GameRun.Do("click OK", "wait 0.2");
-		Assert.NotNull(player.Inventory.Buildings[16]);
+		Assert.NotNull(player.Inventory.Buildings[(int)Datas.Buildings.CommunicationStation]);
 
 		// The fifth colour, for ten full-grown animals sold; with it 55 goals are done: the win.
 		Goals.activeObjectives[2] = 35;
@@ -161,7 +161,7 @@ public class GoalsEventsTests
 		GameRun.NewFarm();
 		Player player = GameRun.Player;
 		// The new farm's first event is two days ahead.
-		int[] scheduled = Enumerable.Range(0, 35).Where(i => player.EventsActiveDate[i] != null).ToArray();
+		int[] scheduled = Enumerable.Range(0, Datas.EventTitles.Count).Where(i => player.EventsActiveDate[i] != null).ToArray();
 		Assert.Single(scheduled);
 		int news = scheduled[0];
 		Assert.Equal(new DateTime(2013, 1, 3), player.EventsActiveDate[news]);
@@ -170,7 +170,7 @@ public class GoalsEventsTests
 		// taken back here so that only the first one runs.
 		FastForwardUntil(() => Today == "1/2", 10);
 		Assert.True(player.EventsActiveDate.Count(d => d != null) > 1);
-		for (int i = 0; i < 35; i++)
+		for (int i = 0; i < Datas.EventTitles.Count; i++)
 			if (i != news)
 				player.EventsActiveDate[i] = null;
 		string before = Factors;
@@ -208,7 +208,7 @@ public class GoalsEventsTests
 		Player player = GameRun.Player;
 		// A saved farm whose events "books" (the price of fish) and "hype" (plants and plant
 		// medicine) both start tomorrow, and no other.
-		for (int i = 0; i < 35; i++)
+		for (int i = 0; i < Datas.EventTitles.Count; i++)
 			player.EventsActiveDate[i] = null;
 		player.EventsActiveDate[5] = player.EventsActiveDate[11] = new DateTime(2013, 1, 2);
 		GameRun.Do("click QuitTexture", "wait 0.5", "click Save", "wait 0.5", "click OK");

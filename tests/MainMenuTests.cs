@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The main menu's jobs (issue 8) and the saves they rest on (issue 5), run as a user runs them.
+/// The main menu and the saves it rests on, run as a user runs them.
 /// </summary>
 public class MainMenuTests
 {
@@ -44,7 +44,7 @@ public class MainMenuTests
 
 		GameRun.Do("click TextBox", "type Ann", "key Return", "click Create", "wait 1");
 
-		// From Profiles > New the window has a Cancel button (NewPlayerWindow.cs:198 was labelled Create).
+		// From Profiles > New the window has a Cancel button.
 		GameRun.Do("click Profiles", "wait 1", "click New", "wait 1");
 		window = GameRun.Screen;
 		Assert.Contains("Button 397 504 214 107 style=HayLongButtonDry \"Cancel\"", window);
@@ -220,7 +220,7 @@ public class MainMenuTests
 		Assert.Equal(1234, GameRun.Player.currentMoney);
 		Assert.Equal(40, GameRun.Player.XP);
 		Assert.Equal(animals, AnimalManager.Instance.animals.Count);
-		// Quit used to leave IsPauseMenuOpened set: every bottom-bar button of the next farm was disabled.
+		// Quit clears IsPauseMenuOpened: no bottom-bar button of the next farm is disabled.
 		Assert.DoesNotContain("disabled", GameRun.Screen);
 		GameRun.Do("click QuitTexture", "wait 1");
 		Assert.Contains("style=MainMenuButton \"Continue\"", GameRun.Screen);

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 12: the pause menu, the online accounts (Nuggeta), the demo paywall and the demo's ads.
+/// The pause menu, the online accounts (Nuggeta), the demo paywall and the demo's ads.
 /// </summary>
 public class PauseOnlineDemoTests
 {
