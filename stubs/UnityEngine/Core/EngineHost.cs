@@ -120,7 +120,7 @@ namespace UnityEngine
 			Screen.Reset();
 			QualitySettings.level = 5;
 			GUIDispatch.Reset();
-			Random.Reseed(12345);   // Random's own starting seed
+			Random.Reseed(Random.DefaultSeed);
 			Out = Console.Out;
 		}
 

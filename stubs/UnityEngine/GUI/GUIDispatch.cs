@@ -83,8 +83,8 @@ namespace UnityEngine
 			var sb = new StringBuilder();
 			foreach (Item i in last)
 			{
-				int x = R(i.rect.x), y = R(i.rect.y);
-				sb.Append(i.kind).Append(' ').Append(string.Join(" ", new[] { x, y, R(i.rect.xMax) - x, R(i.rect.yMax) - y }.Select(n => n.ToString(CultureInfo.InvariantCulture))));
+				int x = Round(i.rect.x), y = Round(i.rect.y);
+				sb.Append(i.kind).Append(' ').Append(string.Join(" ", new[] { x, y, Round(i.rect.xMax) - x, Round(i.rect.yMax) - y }.Select(n => n.ToString(CultureInfo.InvariantCulture))));
 				if (!string.IsNullOrEmpty(i.style)) sb.Append(" style=").Append(i.style);
 				if (!string.IsNullOrEmpty(i.text)) sb.Append(" \"").Append(i.text.Replace("\r\n", "\n").Replace("\n", "\\n")).Append('"');
 				if (!string.IsNullOrEmpty(i.tex)) sb.Append(" [").Append(i.tex).Append(']');
@@ -94,7 +94,7 @@ namespace UnityEngine
 			return sb.ToString().TrimEnd('\n');
 		}
 
-		static int R(float v) { return (int)Math.Round(v); }
+		static int Round(float v) { return (int)Math.Round(v); }
 
 		// The last drawn item with that text or texture name, controls before labels and textures.
 		public static bool TryFindControl(string text, out Vector2 guiCenter)

@@ -32,7 +32,7 @@ namespace UnityEngine
 	/// <summary>Seeded generator: the same seed gives the same run.</summary>
 	public static class Random
 	{
-		const int DefaultSeed = 12345;
+		internal const int DefaultSeed = 12345;
 		static System.Random rng = new System.Random(DefaultSeed);
 
 		internal static void Reseed(int seed) { rng = new System.Random(seed); }
